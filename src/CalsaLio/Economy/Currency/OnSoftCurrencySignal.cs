@@ -1,0 +1,9 @@
+using CalsaLio.Strange;
+
+namespace CalsaLio.Economy.Currency
+{
+    public class OnSoftCurrencySignal : HSignal<int>
+    {
+
+    }
+}

@@ -1,0 +1,11 @@
+using strange.extensions.mediation.impl;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace CalsaLio.Economy.Customization
+{
+    public class CustomizationCategoryView : View
+    {
+        public CustomizationItemButton itemButtonPrefab;
+    }
+}

@@ -1,0 +1,39 @@
+using System.Collections.Generic;
+using System.Linq;
+using CalsaLio.API;
+using CalsaLio.Config;
+using CalsaLio.Economy.Customization;
+using UnityEngine;
+
+namespace CalsaLio.Economy.Highway
+{
+    [CreateAssetMenu(fileName = "EconomyConfig", menuName = "CalsaLio/Economy/EconomyConfig/Highway")]
+    public class EconomyConfig : AbstractConfig
+    {
+        public bool                          shouldHideSoftCurrency;
+        public List<CustomizationCategoryData> itemCategories = new List<CustomizationCategoryData>();
+
+        public CustomizationItemData GetItemData(CustomizationID identifier)
+        {
+            var category = itemCategories
+                .FirstOrDefault(q => q.id == identifier.categoryID);
+
+            if (category != null)
+            {
+                return category.items.FirstOrDefault(q => q.id == identifier.itemID);
+            }
+            
+            return null;
+        }
+
+        public void AddEmptyCategory()
+        {
+            itemCategories.Add(new CustomizationCategoryData()
+            {
+                defaultItemIndex = 0,
+                id               = "New Category",
+                items            = new List<CustomizationItemData>(),
+            });
+        }
+    }
+}

@@ -1,0 +1,33 @@
+using System.Collections.Generic;
+using CalsaLio.API;
+using CalsaLio.Config;
+using UnityEngine;
+
+namespace CalsaLio.Economy.HillRacer
+{
+    [CreateAssetMenu(fileName = "EconomyAssetsConfig", menuName = "CalsaLio/Economy/EconomyAssetsConfig/HillRacer")]
+    public class EconomyAssetsConfig : AbstractConfig
+    {
+        public Sprite              softCurrencyIcon;
+        public Sprite              softCurrencyHighResIcon;
+        public List<CustomizationItemAssetsData> itemsIcons;
+        
+        public void AddItemIcon(string categoryID, string itemID, Sprite sprite = null)
+        {
+            var icon = new CustomizationItemAssetsData()
+            {
+                id   = new CustomizationID(categoryID, itemID),
+                icon = sprite
+            };
+            
+            itemsIcons.Add(icon);
+        }
+    }
+
+    [System.Serializable]
+    public class CustomizationItemAssetsData
+    {
+        public CustomizationID id;
+        public Sprite icon;
+    }
+}

@@ -1,0 +1,8 @@
+using CalsaLio.Windows;
+
+namespace CalsaLio.Leaderboards.Implementation.Views
+{
+    public class LeaderboardWindow : Window
+    {
+    }
+}

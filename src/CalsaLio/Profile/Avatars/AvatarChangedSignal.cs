@@ -1,0 +1,8 @@
+using CalsaLio.Strange;
+
+namespace CalsaLio.Profile.Avatars
+{
+    public class AvatarChangedSignal : HSignal<int>
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using CalsaLio.Strange;
+
+namespace CalsaLio.Profile.Nicknames
+{
+    public class NicknameChangedSignal : HSignal<string>
+    {
+    }
+}

@@ -1,0 +1,13 @@
+using CalsaLio.Strange;
+using CalsaLio.Utils;
+
+namespace CalsaLio.Settings.ClearData
+{
+    public class ClearCoroutinesCommand : HCommand
+    {
+        public override void Execute()
+        {
+            CoroutineManager.StopAllCoroutines();
+        }
+    }
+}

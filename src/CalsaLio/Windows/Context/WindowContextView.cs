@@ -1,0 +1,8 @@
+using CalsaLio.Strange;
+
+namespace CalsaLio.Windows.Context
+{
+    public class WindowContextView : HContextView<WindowContext>
+    {
+    }
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+namespace CalsaLio.Windows
+{
+    public class EmptyWindowAnimation : IWindowAnimation
+    {
+        public float Show()
+        {
+            return 0;
+        }
+
+        public float Hide()
+        {
+            return 0;
+        }
+    }
+}

@@ -1,0 +1,55 @@
+using Game.Code.Core;
+using Game.Code.Utilities;
+using UnityEngine;
+using CalsaLio.API;
+
+namespace Game.Code.Average
+{
+	public class AverageScoreControllerBehaviour : MonoBehaviour
+	{
+		private AverageScoreController saveData;
+
+		private void Awake()
+		{
+			var saveData = HApi.Gameplay.GetCustomSave<AverageScoreData>();
+			this.saveData = new AverageScoreController(saveData);
+		}
+
+		private void OnDestroy()
+		{
+			HApi.Gameplay.SetCustomSave(saveData.Data);
+		}
+
+		private void OnEnable()
+		{
+			var gameplayCore = ProtectTheCarSingleton<GameplayCore>.Instance;
+			gameplayCore.OnGameplayStop += ProcessPlayerDied;
+			gameplayCore.OnGameplayContinue += Reset;
+		}
+
+		private void OnDisable()
+		{
+			if (ProtectTheCarSingleton<GameplayCore>.Instance != null)
+			{
+				var gameplayCore = ProtectTheCarSingleton<GameplayCore>.Instance;
+				gameplayCore.OnGameplayStop -= ProcessPlayerDied;
+				gameplayCore.OnGameplayContinue -= Reset;
+			}
+		}
+
+		private void ProcessPlayerDied()
+		{
+			var score = ProtectTheCarSingleton<GameplayCore>.Instance.CurrentScore;
+			
+			saveData.ProcessGameEnded(score);
+			HApi.Gameplay.SetCustomSave(saveData);
+		}
+
+		public void Reset()
+		{
+			var score = ProtectTheCarSingleton<GameplayCore>.Instance.CurrentScore;
+			
+			saveData.ProcessGameContinued(score);
+		}
+	}
+}

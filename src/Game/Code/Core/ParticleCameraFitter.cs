@@ -1,0 +1,18 @@
+using UnityEngine;
+
+namespace Game.Code.Core
+{
+    public class ParticleCameraFitter : MonoBehaviour
+    {
+        private void Awake()
+        {
+            var cam = GetComponent<Camera>();
+
+            // Check for minimum aspect ratio
+            if (Camera.main.aspect < (9f / 16f)) // If our minimum ratio is lower than 9:16
+            {
+                cam.orthographicSize = 3.6f / Camera.main.aspect;
+            }
+        }
+    }
+}

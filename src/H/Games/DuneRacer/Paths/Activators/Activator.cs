@@ -1,0 +1,37 @@
+using H.Games.DuneRacer.Paths.Activables;
+using H.Games.DuneRacer.Utilities;
+using UnityEngine;
+
+namespace H.Games.DuneRacer.Paths.Activators
+{
+    [RequireComponent(typeof(CircleCollider2D))]
+    public class Activator : MonoBehaviour
+    {
+        public IActivable Target;
+
+        private CircleCollider2D circleCollider;
+
+        public float Radius => circleCollider.radius;
+
+        private void Awake()
+        {
+            circleCollider = GetComponent<CircleCollider2D>();
+        }
+
+        private void OnTriggerEnter2D(Collider2D other)
+        {
+            if (other.isTrigger && other.gameObject.CompareTag(TagsManager.Player))
+            {
+                Activate();
+            }
+        }
+
+        private void Activate()
+        {
+            if (Target != null)
+            {
+                Target.Activate();
+            }
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace H.Games.DuneRacer.Paths.Data.Segments
+{
+    public class SegmentData
+    {
+        public Vector3[] ControlPoints;
+    }
+}
