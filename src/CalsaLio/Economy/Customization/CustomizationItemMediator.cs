@@ -5,7 +5,6 @@ using CalsaLio.Economy.Bonuses.Api;
 using CalsaLio.Economy.Train;
 using CalsaLio.Strange;
 using CalsaLio.Utils;
-using CalsaLio.Windows.Generic;
 using System;
 using UnityEngine.Events;
 

@@ -1,5 +1,4 @@
 using CalsaLio.API;
-using CalsaLio.Database;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,3 @@
-using CalsaLio.Audio.Sfx;
 using CalsaLio.Windows;
 using UnityEngine;
 using UnityEngine.UI;

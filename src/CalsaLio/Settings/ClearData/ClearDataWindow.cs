@@ -1,6 +1,5 @@
 using CalsaLio.Windows;
 using UnityEngine;
-using UnityEngine.Networking;
 using UnityEngine.UI;
 
 namespace CalsaLio.Settings.ClearData

@@ -1,5 +1,5 @@
 using CalsaLio.Config;
-using CalsaLio.Utils.MinMaxRange;
+using H.Games.DuneRacer.Utilities.MinMax;
 using UnityEngine;
 
 namespace CalsaLio.Economy.Bonuses.Currency

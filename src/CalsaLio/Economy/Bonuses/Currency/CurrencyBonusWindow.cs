@@ -108,7 +108,7 @@ namespace CalsaLio.Economy.Bonuses.Currency
 
 		private IEnumerator AnimateExplosion()
 		{
-			int explosionsLeft = animationParameters.explosionsCount.GetRandomValue();
+			int explosionsLeft = animationParameters.explosionsCount.GetRandom();
 
 			while (explosionsLeft > 0)
 			{
@@ -117,15 +117,15 @@ namespace CalsaLio.Economy.Bonuses.Currency
 
 				explosionsLeft--;
 
-				yield return new WaitForSecondsRealtime(animationParameters.delaysBetweenExplosions.GetRandomValue());
+				yield return new WaitForSecondsRealtime(animationParameters.delaysBetweenExplosions.GetRandom());
 			}
 		}
 
 		private void MakeSingleExplosion()
 		{
-			float radius = animationParameters.explosionsRadius.GetRandomValue();
+			float radius = animationParameters.explosionsRadius.GetRandom();
 
-			int objectsToSpawn = animationParameters.objectsPerExplosion.GetRandomValue();
+			int objectsToSpawn = animationParameters.objectsPerExplosion.GetRandom();
 
 			Vector3 spawnPoint = GetExplosionCenter();
 
@@ -169,7 +169,7 @@ namespace CalsaLio.Economy.Bonuses.Currency
 		private void AnimateExplosionObject(GameObject explosionObject, float radius)
 		{
 			Vector3 moveDirection = GetPointInCircle(radius);
-			float duration = animationParameters.explosionDuration.GetRandomValue();
+			float duration = animationParameters.explosionDuration.GetRandom();
 
 			Sequence sequence = DOTween.Sequence();
 

@@ -6,6 +6,14 @@ namespace H.Games.DuneRacer.Utilities.MinMax
 	[Serializable]
 	public class MinMaxFloat : MinMaxRange<float>
 	{
+		public MinMaxFloat()
+		{
+		}
+
+		public MinMaxFloat(float min, float max) : base(min, max)
+		{
+		}
+
 		public float GetRandom()
 		{
 			return UnityEngine.Random.Range(Min, Max);

@@ -1,0 +1,25 @@
+namespace CalsaLio.API
+{
+    public class AnalyticsParamData
+    {
+        public readonly string key;
+        public readonly object value;
+
+        public AnalyticsParamData(string key, string value)
+        {
+            this.key = key;
+            this.value = value;
+        }
+
+        public AnalyticsParamData(string key, int value)
+        {
+            this.key = key;
+            this.value = value;
+        }
+
+        public override string ToString()
+        {
+            return key + "=" + value;
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace CalsaLio.Ads.API.Data
+{
+    public enum AdPlacement
+    {
+        Currency,
+        Continue,
+        Custom
+    }
+}

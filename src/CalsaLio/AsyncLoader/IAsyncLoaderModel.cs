@@ -1,0 +1,8 @@
+namespace CalsaLio.AsyncLoader
+{
+    public interface IAsyncLoaderModel
+    {
+        void TryShow(bool immediately);
+        void TryHide();
+    }
+}

@@ -1,0 +1,12 @@
+namespace CalsaLio.Audio.API
+{
+    public enum SfxType
+    {
+        Click,
+        WindowShow,
+        WindowHide,
+        Locked,
+        CoinRewardIntro,
+        CoinRewardExplode
+    }
+}

@@ -1,0 +1,8 @@
+using CalsaLio.Strange;
+
+namespace CalsaLio.GameplayUI.Continue
+{
+    public class ContinueButton : HButton
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using CalsaLio.Strange;
+
+namespace CalsaLio.GameplayUI
+{
+    public class QuitButton : HButton
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using CalsaLio.Windows;
+
+namespace CalsaLio.Settings
+{
+    public class SettingsWindow : Window
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace CalsaLio.Statistics.API
+{
+    public interface IEconomyStatistics
+    {
+        int RetentionBonusesClaimed { get; set; }
+    }
+}

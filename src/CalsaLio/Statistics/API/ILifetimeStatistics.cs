@@ -1,0 +1,7 @@
+namespace CalsaLio.Statistics.API
+{
+    public interface ILifetimeStatistics
+    {
+        int GamesPlayed { get; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace CalsaLio.Strange
+{
+    public class HMapContextBindingsSignal : HSignal
+    {
+    }
+
+    public class HPostContextBindingsSignal : HSignal
+    {
+    }
+}

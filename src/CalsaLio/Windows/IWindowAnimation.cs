@@ -1,0 +1,8 @@
+namespace CalsaLio.Windows
+{
+    public interface IWindowAnimation
+    {
+        float Show();
+        float Hide();
+    }
+}

@@ -1,0 +1,9 @@
+namespace CalsaLio.Windows
+{
+    public enum WindowFadeMode
+    {
+        None,
+        Fade,
+        Full
+    }
+}

@@ -1,0 +1,10 @@
+namespace GameGroups
+{
+    public enum GameGroupGameType
+    {
+        Train = 0,
+        Highway,
+        HillRacer,
+        AirTraffic
+    }
+}
