@@ -29,6 +29,14 @@ namespace UnityEngine
             return asset == null ? Placeholder(path, type) : Match(asset, type);
         }
 
+        public static AsyncOperation UnloadUnusedAssets()
+        {
+            cache.Clear();
+            AsyncOperation op = new AsyncOperation();
+            op.Complete();
+            return op;
+        }
+
         public static T[] LoadAll<T>(string path) where T : Object
         {
             string dir = Path.Combine(Root, path);

@@ -21,6 +21,8 @@ namespace CalsaLio.Score
                 To<ScoreModel>().
                 ToSingleton().
                 CrossContext();
+
+            mediationBinder.BindView<BestScoreView>().ToMediator<BestScoreMediator>();
         }
     }
 }

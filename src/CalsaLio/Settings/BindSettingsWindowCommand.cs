@@ -1,3 +1,4 @@
+using CalsaLio.Profile.Nicknames;
 using CalsaLio.Settings.ClearData;
 using CalsaLio.Strange;
 using CalsaLio.Strange.Audio;
@@ -32,6 +33,8 @@ namespace CalsaLio.Settings
             mediationBinder.
                 BindView<ConfirmClearDataButton>().
                 ToMediator<ConfirmClearDataButtonMediator>();
+
+            mediationBinder.BindView<NicknameView>().ToMediator<NicknameMediator>();
         }
 
         #endregion

@@ -17,6 +17,9 @@ namespace CalsaLio.Profile.Avatars
                 BindView<ChooseAvatarButton>().
                 ToMediator<ChooseAvatarMediator>().
                 ToMediator<HButtonSoundMediator>();
+
+            mediationBinder.BindView<AvatarsWindowButton>().ToMediator<AvatarsWindowButtonMediator>()
+                .ToMediator<HButtonSoundMediator>();
         }
 
         #endregion

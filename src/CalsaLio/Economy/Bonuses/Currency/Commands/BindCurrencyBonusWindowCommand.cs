@@ -1,5 +1,4 @@
 using CalsaLio.Strange;
-using CalsaLio.Strange.Audio;
 
 namespace CalsaLio.Economy.Bonuses.Currency.Commands
 {
@@ -7,11 +6,6 @@ namespace CalsaLio.Economy.Bonuses.Currency.Commands
     {
         public override void Execute()
         {
-            mediationBinder.
-                BindView<CurrencyBonusButton>().
-                ToMediator<CurrencyBonusMediator>().
-                ToMediator<HButtonSoundMediator>();
-
             mediationBinder.
                 BindView<CurrencyBonusWindow>().
                 ToMediator<CurrencyBonusWindowMediator>();

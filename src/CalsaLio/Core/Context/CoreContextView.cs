@@ -1,0 +1,8 @@
+using CalsaLio.Strange;
+
+namespace CalsaLio.Core.Context
+{
+    public class CoreContextView : HContextView<CoreContext>
+    {
+    }
+}

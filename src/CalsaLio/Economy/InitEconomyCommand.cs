@@ -1,0 +1,15 @@
+using CalsaLio.Strange;
+
+namespace CalsaLio.Economy
+{
+    public class InitEconomyCommand : HCommand
+    {
+        [Inject]
+        private IEconomyModel economy;
+
+        public override void Execute()
+        {
+            economy.Init();
+        }
+    }
+}
