@@ -13,7 +13,7 @@ namespace Host
             SceneManager.RegisterBuilder(SceneName.CORE, Core);
             SceneManager.RegisterBuilder(SceneName.GAMEPLAY_UI, GameplayUI);
 
-            SceneManager.RegisterBuilder("Gameplay_Train", () => { });
+            SceneManager.RegisterBuilder("Gameplay_Train", TrainScene.Build);
             SceneManager.RegisterBuilder("Gameplay_Highway", () => { });
             SceneManager.RegisterBuilder("Gameplay_HillRacer", () => { });
         }

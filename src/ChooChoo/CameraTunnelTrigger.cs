@@ -1,5 +1,4 @@
 using DG.Tweening;
-using CalsaLio.Pooling;
 using UnityEngine;
 
 namespace ChooChoo {

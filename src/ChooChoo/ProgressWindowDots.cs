@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using DG.Tweening;
-using CalsaLio.Audio;
 using UnityEngine;
 
 namespace ChooChoo

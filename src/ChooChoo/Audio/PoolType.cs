@@ -1,0 +1,8 @@
+namespace ChooChoo.Audio
+{
+    public enum PoolType
+    {
+        Ordered,
+        Random
+    }
+}

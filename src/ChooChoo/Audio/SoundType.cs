@@ -1,0 +1,7 @@
+namespace ChooChoo.Audio
+{
+    public enum SoundType
+    {
+        AwardGranted
+    }
+}

@@ -1,0 +1,10 @@
+namespace ChooChoo
+{
+    public enum GroundTemperature
+    {
+        Default,
+        Summer,
+        Autumn,
+        Winter
+    }
+}

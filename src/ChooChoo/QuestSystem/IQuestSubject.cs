@@ -1,0 +1,7 @@
+namespace ChooChoo.QuestSystem
+{
+    public interface IQuestSubject
+    {
+        int GetCurrentProgress();
+    }
+}

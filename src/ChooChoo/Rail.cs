@@ -1,0 +1,10 @@
+namespace ChooChoo
+{
+    public class Rail
+    {
+        public enum Type
+        {
+            None
+        }
+    }
+}

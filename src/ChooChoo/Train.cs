@@ -1,0 +1,10 @@
+using UnityEngine;
+using UnityEngine.Events;
+
+namespace ChooChoo
+{
+    public class Train : MonoBehaviour
+    {
+        public static UnityAction OnTunnelExit = () => { };
+    }
+}
