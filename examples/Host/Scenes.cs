@@ -15,7 +15,7 @@ namespace Host
 
             SceneManager.RegisterBuilder("Gameplay_Train", TrainScene.Build);
             SceneManager.RegisterBuilder("Gameplay_Highway", () => { });
-            SceneManager.RegisterBuilder("Gameplay_HillRacer", () => { });
+            SceneManager.RegisterBuilder("Gameplay_HillRacer", HillRacerScene.Build);
         }
 
         public static void Boot(GameGroupGameType game)

@@ -46,7 +46,9 @@ namespace UnityEngine
 
     public class MeshFilter : Component
     {
-        [field: SerializeField] public Mesh mesh { get; set; }
+        Mesh instance;
+
+        public Mesh mesh { get => instance ??= new Mesh(); set => instance = value; }
     }
 
     public class Renderer : Component
@@ -54,7 +56,7 @@ namespace UnityEngine
         [field: SerializeField] public bool enabled { get; set; } = true;
         [field: SerializeField] public Material sharedMaterial { get; set; }
         public Material material { get => sharedMaterial; set => sharedMaterial = value; }
-        public bool isVisible => enabled && gameObject.activeInHierarchy;
+        public bool isVisible => enabled && gameObject.activeInHierarchy && Array.Exists(Object.FindObjectsOfType<Camera>(), c => c.enabled && c.Sees(transform.position));
     }
 
     public class MeshRenderer : Renderer
@@ -127,6 +129,13 @@ namespace UnityEngine
         public int pixelWidth => Screen.width;
         public int pixelHeight => Screen.height;
         public float aspect => (float)Screen.width / Screen.height;
+
+        internal bool Sees(Vector3 point)
+        {
+            Vector3 p = transform.InverseTransformPoint(point);
+            float h = orthographic ? orthographicSize : p.z * Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
+            return (orthographic || p.z > 0f) && Mathf.Abs(p.y) <= h && Mathf.Abs(p.x) <= h * aspect;
+        }
 
         public Ray ScreenPointToRay(Vector3 position)
         {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using CalsaLio.API;
-using CalsaLio.Gameplay.Saves;
 using H.Games.DuneRacer.Saves;
 using UnityEngine;
 

@@ -106,6 +106,8 @@ namespace H.Games.DuneRacer.Paths
                 Part firstPart = parts[0];
                 if (CanRemovePart(firstPart))
                 {
+                    activatorPoolWrapper.Item.Return(firstPart.Activators);
+                    deactivatorPoolWrapper.Item.Return(firstPart.Deactivators);
                     segmentPoolWrapper.Item.Return(firstPart.Segments);
                     parts.RemoveAt(0);
                 }

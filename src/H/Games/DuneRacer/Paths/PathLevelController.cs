@@ -1,4 +1,3 @@
-using H.Games.DuneRacer.Configs.Gameplay.Paths;
 using H.Games.DuneRacer.Maths;
 using H.Games.DuneRacer.Saves;
 using CalsaLio.API;

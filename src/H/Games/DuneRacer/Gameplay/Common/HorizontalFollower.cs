@@ -1,4 +1,3 @@
-using H.Games.DuneRacer.Paths.Generators;
 
 using System.Collections;
 using System.Collections.Generic;

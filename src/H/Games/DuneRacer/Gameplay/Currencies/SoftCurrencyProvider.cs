@@ -1,4 +1,3 @@
-using H.Framework.Pools;
 
 using H.Games.DuneRacer.Paths.Currencies;
 using H.Games.DuneRacer.Paths.Parts;

@@ -1,4 +1,3 @@
-using H.Games.DuneRacer.Paths.Generators;
 using H.Games.DuneRacer.Utilities;
 
 

@@ -126,7 +126,7 @@ namespace H.Games.DuneRacer.Output.Results
             if (showSkip)
             {
                 AnalyticsParamData levelParam = new AnalyticsParamData("value", level);
-                HApi.Utils.SendAnalyticsEvent("click_skip_button", st1Param, levelParam);
+                HApi.Utils.SendAnalyticsEvent("show_skip_button", st1Param, levelParam);
             }
         }
 

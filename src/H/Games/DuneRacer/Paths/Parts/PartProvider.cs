@@ -240,6 +240,7 @@ namespace H.Games.DuneRacer.Paths.Parts
 
         public Part CreateFinishLine(Vector3 start)
         {
+            levelPathStorage.SaveStoredPath();
             return finishLineInitializer.Create(start, finishLine);
         }
 

@@ -1,7 +1,6 @@
 using H.Games.DuneRacer.Common.Wrappers;
 using H.Games.DuneRacer.Gameplay.Currencies;
 using H.Games.DuneRacer.Paths.Data.Parts;
-using H.Games.DuneRacer.Paths.Spawners;
 using UnityEngine;
 
 namespace H.Games.DuneRacer.Paths.Parts.Initializers

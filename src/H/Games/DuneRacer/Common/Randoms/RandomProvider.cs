@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace H.Games.DuneRacer.Common.Randoms
+{
+    public class RandomProvider
+    {
+        public float Value => Random.value;
+    }
+}

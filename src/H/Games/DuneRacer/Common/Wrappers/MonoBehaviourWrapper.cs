@@ -1,0 +1,23 @@
+using UnityEngine;
+
+namespace H.Games.DuneRacer.Common.Wrappers
+{
+    public abstract class MonoBehaviourWrapper<T> : MonoBehaviour
+    {
+        protected T item;
+
+        public T Item
+        {
+            get
+            {
+                if (item == null)
+                {
+                    Init();
+                }
+                return item;
+            }
+        }
+
+        protected abstract void Init();
+    }
+}

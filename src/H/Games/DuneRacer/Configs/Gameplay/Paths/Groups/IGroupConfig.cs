@@ -1,0 +1,9 @@
+namespace H.Games.DuneRacer.Configs.Gameplay.Paths.Groups
+{
+    public interface IGroupConfig
+    {
+        int Group { get; }
+        int Interval { get; }
+        int MaxCount { get; }
+    }
+}

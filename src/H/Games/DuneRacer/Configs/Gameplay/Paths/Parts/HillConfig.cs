@@ -1,0 +1,10 @@
+using H.Games.DuneRacer.Paths.Data.Parts;
+using UnityEngine;
+
+namespace H.Games.DuneRacer.Configs.Gameplay.Paths.Parts
+{
+    [CreateAssetMenu(menuName = "Dorrania/Config/Paths/Parts/Hill", fileName = "Hill")]
+    public class HillConfig : ExtendedPartConfig<HillData>
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace H.Games.DuneRacer.Gameplay.Common
+{
+    public interface IContinueAware
+    {
+        void ResetForContinue();
+    }
+}

@@ -1,0 +1,9 @@
+namespace H.Games.DuneRacer.Paths.Activables
+{
+    public interface IDeactivable
+    {
+        void Init();
+
+        void Deactivate();
+    }
+}
