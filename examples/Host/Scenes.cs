@@ -14,7 +14,7 @@ namespace Host
             SceneManager.RegisterBuilder(SceneName.GAMEPLAY_UI, GameplayUI);
 
             SceneManager.RegisterBuilder("Gameplay_Train", TrainScene.Build);
-            SceneManager.RegisterBuilder("Gameplay_Highway", () => { });
+            SceneManager.RegisterBuilder("Gameplay_Highway", HighwayScene.Build);
             SceneManager.RegisterBuilder("Gameplay_HillRacer", HillRacerScene.Build);
         }
 

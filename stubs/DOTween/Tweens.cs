@@ -203,7 +203,7 @@ namespace DG.Tweening
             {
                 if (at >= child.seqStart && !child.complete)
                 {
-                    child.Goto(at - child.seqStart);
+                    child.Goto(at >= child.seqStart + child.Duration() ? child.Duration() : at - child.seqStart);
                 }
             }
         }

@@ -42,7 +42,7 @@ namespace Game.Code.Average
 			var score = ProtectTheCarSingleton<GameplayCore>.Instance.CurrentScore;
 			
 			saveData.ProcessGameEnded(score);
-			HApi.Gameplay.SetCustomSave(saveData);
+			HApi.Gameplay.SetCustomSave(saveData.Data);
 		}
 
 		public void Reset()

@@ -1,0 +1,10 @@
+namespace Game.Code.Gameplay.Cars
+{
+    public enum EnemyType
+    {
+        Small,
+        Medium,
+        Large,
+        Obstacle
+    }
+}

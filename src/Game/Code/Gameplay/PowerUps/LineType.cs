@@ -1,0 +1,9 @@
+namespace Game.Code.Gameplay.PowerUps
+{
+    public enum LineType
+    {
+        Left,
+        Middle,
+        Right
+    }
+}

@@ -1,0 +1,9 @@
+namespace Game.Code.Gameplay.PowerUps
+{
+    public enum PowerupType
+    {
+        Bullet,
+        Enlarge,
+        Shield
+    }
+}

@@ -1,0 +1,10 @@
+namespace Game.Code.Gameplay.Road
+{
+    public enum MovementType
+    {
+        Left,
+        Right,
+        Forward,
+        Backward
+    }
+}

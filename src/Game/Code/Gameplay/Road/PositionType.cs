@@ -1,0 +1,8 @@
+namespace Game.Code.Gameplay.Road
+{
+    public enum PositionType
+    {
+        Bottom,
+        Top
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace Game.Code.Gameplay.Road
+{
+    public class RoadSegment : MonoBehaviour
+    {
+    }
+}

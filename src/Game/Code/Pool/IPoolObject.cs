@@ -1,0 +1,7 @@
+namespace Game.Code.Pool
+{
+    public interface IPoolObject
+    {
+        void Refresh();
+    }
+}

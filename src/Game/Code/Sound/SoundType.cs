@@ -1,0 +1,11 @@
+namespace Game.Code.Sound
+{
+    public enum SoundType
+    {
+        HighScore,
+        CarExplosion,
+        TruckExplosion,
+        BasicHit,
+        ObstacleExplosion
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+using Game.Code.Gameplay.Road;
+
+namespace Game.Code.Utilities
+{
+    [Serializable]
+    public class WeightedMovement : WeightedData<MovementType>
+    {
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+using Game.Code.Gameplay.Props;
+
+namespace Game.Code.Utilities
+{
+    [Serializable]
+    public class WeightedSpawnables : WeightedData<Spawnable>
+    {
+    }
+}
