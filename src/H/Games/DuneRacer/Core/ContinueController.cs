@@ -31,7 +31,6 @@ namespace H.Games.DuneRacer.Core
 
             Vector3 position = pathController.FirstPart.Start + continueOffset;
             player.transform.position = position;
-            player.position = position;
             player.velocity = Vector2.zero;
             currencyPoolWrapper.Item.ResetToPosition(position);
 

@@ -26,10 +26,7 @@ namespace H.Games.DuneRacer.Core
 
         private void OnDisable()
         {
-            if (levelBeginController != null)
-            {
-                levelBeginController.OnLevelStarted -= ProcessLevelStarted;
-            }
+            levelBeginController.OnLevelStarted -= ProcessLevelStarted;
             HApi.Gameplay.OnGameContinue -= ProcessGameContinued;
         }
 

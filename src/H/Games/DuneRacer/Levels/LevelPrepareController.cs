@@ -23,10 +23,7 @@ namespace H.Games.DuneRacer.Levels
 
         private void OnDisable()
         {
-            if (levelFinishController != null)
-            {
-                levelFinishController.OnResultHidden -= ProcessResultHidden;
-            }
+            levelFinishController.OnResultHidden -= ProcessResultHidden;
         }
 
         private void ProcessResultHidden()

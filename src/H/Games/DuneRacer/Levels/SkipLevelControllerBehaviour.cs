@@ -29,20 +29,9 @@ namespace H.Games.DuneRacer.Levels
 
         private void OnDisable()
         {
-            if (playerHealthController != null)
-            {
-                playerHealthController.OnPlayerDied -= ProcessPlayerDied;
-            }
-
-            if (levelFinishController != null)
-            {
-                levelFinishController.OnLevelFinished -= ProcessLevelFinished;
-            }
-
-            if (levelController != null)
-            {
-                levelController.OnLevelUpdated -= ProcessLevelUpdated;
-            }
+            playerHealthController.OnPlayerDied -= ProcessPlayerDied;
+            levelFinishController.OnLevelFinished -= ProcessLevelFinished;
+            levelController.OnLevelUpdated -= ProcessLevelUpdated;
         }
 
         private void ProcessPlayerDied()

@@ -19,7 +19,7 @@ namespace H.Games.DuneRacer.Maths
                     return i == 0 ? points[0].y : Mathf.Lerp(points[i - 1].y, points[i].y, (key - points[i - 1].x) / (points[i].x - points[i - 1].x));
                 }
             }
-            return points.Length > 0 ? Last : 0f;
+            return Last;
         }
     }
 }

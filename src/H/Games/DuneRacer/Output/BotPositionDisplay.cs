@@ -13,7 +13,6 @@ namespace H.Games.DuneRacer.Output
         public int Id;
 
         [SerializeField] private TextMesh text;
-        [SerializeField] private string format = "{0}";
 
         private void OnEnable()
         {
@@ -36,7 +35,7 @@ namespace H.Games.DuneRacer.Output
         {
             if (text.gameObject.activeSelf)
             {
-                text.text = string.Format(format, BotsController.GetBotPosition(Id));
+                text.text = BotsController.GetBotPosition(Id).ToString();
             }
         }
 

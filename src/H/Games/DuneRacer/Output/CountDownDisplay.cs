@@ -25,10 +25,7 @@ namespace H.Games.DuneRacer.Output
 
         private void OnDisable()
         {
-            if (levelPrepareController != null)
-            {
-                levelPrepareController.OnLevelPrepared -= ProcessLevelPrepared;
-            }
+            levelPrepareController.OnLevelPrepared -= ProcessLevelPrepared;
         }
 
         private void ProcessLevelPrepared()

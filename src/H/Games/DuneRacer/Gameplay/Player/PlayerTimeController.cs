@@ -20,15 +20,8 @@ namespace H.Games.DuneRacer.Gameplay.Player
 
         private void OnDisable()
         {
-            if (levelBeginController != null)
-            {
-                levelBeginController.OnLevelStarted -= ProcessLevelStarted;
-            }
-
-            if (levelFinishController != null)
-            {
-                levelFinishController.OnLevelFinished -= ProcessLevelFinished;
-            }
+            levelBeginController.OnLevelStarted -= ProcessLevelStarted;
+            levelFinishController.OnLevelFinished -= ProcessLevelFinished;
         }
 
         private void ProcessLevelStarted()
