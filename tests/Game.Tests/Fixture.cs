@@ -6,6 +6,7 @@ using strange.extensions.context.impl;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -43,6 +44,21 @@ namespace Game.Tests
             {
                 handler.OnPointerClick(new PointerEventData(null));
             }
+        }
+
+        public static string Text(Component root, string path)
+        {
+            return root.transform.Find(path).GetComponent<Text>().text;
+        }
+
+        public static string Sprite(Component root, string path)
+        {
+            return root.transform.Find(path).GetComponent<Image>().sprite.name;
+        }
+
+        public static bool Active(Component root, string path)
+        {
+            return root.transform.Find(path).gameObject.activeSelf;
         }
     }
 }

@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using CalsaLio.API;
 using CalsaLio.Economy;
 using CalsaLio.Economy.Bonuses.Currency;
@@ -8,7 +7,6 @@ using CalsaLio.GameplayUI;
 using CalsaLio.Utils;
 using GameGroups;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 using static UnityEngine.Object;
 
@@ -25,15 +23,15 @@ namespace Game.Tests.CalsaLio
 
             PlayGame(5.1f, 80);
             CurrencyBonusButton button = FindObjectOfType<CurrencyBonusButton>();
-            Assert.Equal("+80", button.transform.Find("Amount").GetComponent<Text>().text);
-            Assert.True(button.transform.Find("Double").gameObject.activeSelf);
+            Assert.Equal("+80", Fixture.Text(button, "Amount"));
+            Assert.True(Fixture.Active(button, "Double"));
 
             Fixture.Click(button);
 
             Assert.Equal(160, Fixture.Get<IEconomyModel>().SoftCurrency);
             Assert.False(button.gameObject.activeSelf);
             CurrencyBonusWindow window = FindObjectOfType<CurrencyBonusWindow>();
-            Assert.Equal("+80", window.transform.Find("Info/Amount").GetComponent<Text>().text);
+            Assert.Equal("+80", Fixture.Text(window, "Info/Amount"));
             PlayerLoop.Run(6f);
             Assert.True(window == null);
             Assert.Contains(FindObjectsOfType<AudioSource>(), q => q.clip.name == "CoinRewardIntro");
@@ -50,8 +48,8 @@ namespace Game.Tests.CalsaLio
 
             PlayGame(5.1f, 80);
             CurrencyBonusButton button = FindObjectOfType<CurrencyBonusButton>();
-            Assert.Equal("+50", button.transform.Find("Amount").GetComponent<Text>().text);
-            Assert.False(button.transform.Find("Double").gameObject.activeSelf);
+            Assert.Equal("+50", Fixture.Text(button, "Amount"));
+            Assert.False(Fixture.Active(button, "Double"));
         }
 
         [Fact]
@@ -61,17 +59,17 @@ namespace Game.Tests.CalsaLio
             Fixture.Boot(GameGroupGameType.Highway, true);
             RetentionBonusButton button = FindObjectOfType<RetentionBonusButton>();
             Assert.True(button.MyButton.interactable);
-            Assert.Equal("Your gift is ready", button.transform.Find("Header").GetComponent<Text>().text);
-            Assert.Equal("Cars3", button.transform.Find("Icon").GetComponent<Image>().sprite.name);
+            Assert.Equal("Your gift is ready", Fixture.Text(button, "Header"));
+            Assert.Equal("Cars3", Fixture.Sprite(button, "Icon"));
 
             Fixture.Click(button);
 
             Assert.Equal("3", HApi.Economy.GetActiveCustomizationItemID("Cars"));
-            Assert.Equal("Cars3", FindObjectOfType<RetentionBonusWindow>().transform.Find("Icon").GetComponent<Image>().sprite.name);
+            Assert.Equal("Cars3", Fixture.Sprite(FindObjectOfType<RetentionBonusWindow>(), "Icon"));
             Assert.Equal(1, PlayerPrefs.GetInt("CalsaLio.Statistics.RetentionBonusesClaimed"));
             Assert.False(button.MyButton.interactable);
-            Assert.Equal("Colors2", button.transform.Find("Icon").GetComponent<Image>().sprite.name);
-            Assert.Contains(button.transform.Find("Timer").GetComponent<Text>().text, new[] { "02:00:00", "01:59:59" });
+            Assert.Equal("Colors2", Fixture.Sprite(button, "Icon"));
+            Assert.Contains(Fixture.Text(button, "Timer"), new[] { "02:00:00", "01:59:59" });
         }
 
         [Fact]
@@ -82,22 +80,22 @@ namespace Game.Tests.CalsaLio
             IEconomyModel economy = Fixture.Get<IEconomyModel>();
             RetentionBonusButton button = FindObjectOfType<RetentionBonusButton>();
             Assert.False(button.MyButton.interactable);
-            Assert.Contains(button.transform.Find("Timer").GetComponent<Text>().text, new[] { "00:00:02", "00:00:01" });
+            Assert.Contains(Fixture.Text(button, "Timer"), new[] { "00:00:02", "00:00:01" });
 
             button.MyButton.onClick.Invoke();
             Assert.False(economy.IsCustomizationItemUnlocked(new CustomizationID("Cars", "3")));
             Assert.Null(FindObjectOfType<RetentionBonusWindow>());
             PlayerLoop.Run(2.1f);
             Assert.True(button.MyButton.interactable);
-            Assert.Equal("Your gift is ready", button.transform.Find("Header").GetComponent<Text>().text);
+            Assert.Equal("Your gift is ready", Fixture.Text(button, "Header"));
 
             HApi.Economy.AddSoftCurrency(650);
             economy.SetActiveCustomizationItem(new CustomizationID("Cars", "3"));
             economy.SetActiveCustomizationItem(new CustomizationID("Colors", "2"));
             Fixture.Boot(GameGroupGameType.Highway, true);
             button = FindObjectOfType<RetentionBonusButton>();
-            Assert.Equal("CoinHighRes", button.transform.Find("Icon").GetComponent<Image>().sprite.name);
-            Assert.Equal("+100", button.transform.Find("Amount/Value").GetComponent<Text>().text);
+            Assert.Equal("CoinHighRes", Fixture.Sprite(button, "Icon"));
+            Assert.Equal("+100", Fixture.Text(button, "Amount/Value"));
         }
 
         private static void SetNextGift(string id, int secondsFromNow)

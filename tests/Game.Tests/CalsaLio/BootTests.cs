@@ -26,14 +26,8 @@ namespace Game.Tests.CalsaLio
                 }
             };
             SceneManager.sceneLoaded += record;
-            try
-            {
-                Fixture.Boot(GameGroupGameType.HillRacer);
-            }
-            finally
-            {
-                SceneManager.sceneLoaded -= record;
-            }
+            Fixture.Boot(GameGroupGameType.HillRacer);
+            SceneManager.sceneLoaded -= record;
 
             Assert.Equal(new[] { "Splash", "Core", "GameplayUI", "Gameplay_HillRacer" }, loaded);
             Assert.Equal(1, loaderAlpha);

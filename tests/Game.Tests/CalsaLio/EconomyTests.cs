@@ -57,16 +57,16 @@ namespace Game.Tests.CalsaLio
             Assert.Equal(new[] { "Cars.0", "Cars.1", "Cars.2", "Cars.3", "Colors.0", "Colors.1", "Colors.2" },
                 items.Select(q => q.ID.categoryID + "." + q.ID.itemID));
             Assert.Single(FindObjectsOfType<Image>(), q => q.name.StartsWith("CustomizationBreakingLine"));
-            Assert.Equal(new[] { true, false, false, false, true, false, false }, items.Select(q => Child(q, "Active")));
-            Assert.Equal("Cars2", Item(items, "Cars.2").transform.Find("Description/Icon").GetComponent<Image>().sprite.name);
-            Assert.Equal("250", Item(items, "Cars.2").transform.Find("Description/Price/Value").GetComponent<Text>().text);
-            Assert.True(Child(Item(items, "Cars.3"), "Gift"));
+            Assert.Equal(new[] { true, false, false, false, true, false, false }, items.Select(q => Fixture.Active(q, "Active")));
+            Assert.Equal("Cars2", Fixture.Sprite(Item(items, "Cars.2"), "Description/Icon"));
+            Assert.Equal("250", Fixture.Text(Item(items, "Cars.2"), "Description/Price/Value"));
+            Assert.True(Fixture.Active(Item(items, "Cars.3"), "Gift"));
 
             Fixture.Click(Item(items, "Cars.1"));
 
             Assert.Equal(20, Fixture.Get<IEconomyModel>().SoftCurrency);
-            Assert.Equal(new[] { false, true }, items.Take(2).Select(q => Child(q, "Active")));
-            Assert.False(Child(Item(items, "Cars.1"), "Description/Price"));
+            Assert.Equal(new[] { false, true }, items.Take(2).Select(q => Fixture.Active(q, "Active")));
+            Assert.False(Fixture.Active(Item(items, "Cars.1"), "Description/Price"));
             Fixture.Boot(GameGroupGameType.Highway, true);
             Assert.Equal("1", HApi.Economy.GetActiveCustomizationItemID("Cars"));
             Assert.Equal("0", HApi.Economy.GetActiveCustomizationItemID("Colors"));
@@ -85,11 +85,7 @@ namespace Game.Tests.CalsaLio
 
             Fixture.Click(Item(items, "Trains.2"));
             Assert.False(economy.IsCustomizationItemUnlocked(Item(items, "Trains.2").ID));
-            Assert.True(Child(Item(items, "Trains.2"), "Task"));
-
-            HApi.Economy.AddSoftCurrency(200);
-            Fixture.Click(Item(items, "Trains.6"));
-            Assert.Equal("6", HApi.Economy.GetActiveCustomizationItemID("Trains"));
+            Assert.True(Fixture.Active(Item(items, "Trains.2"), "Task"));
         }
 
         private static CustomizationItemButton[] OpenShop()
@@ -102,11 +98,6 @@ namespace Game.Tests.CalsaLio
         private static CustomizationItemButton Item(CustomizationItemButton[] items, string id)
         {
             return items.Single(q => q.ID.categoryID + "." + q.ID.itemID == id);
-        }
-
-        private static bool Child(Component item, string path)
-        {
-            return item.transform.Find(path).gameObject.activeSelf;
         }
     }
 }

@@ -25,29 +25,23 @@ namespace Game.Tests.CalsaLio
             UnityAction onContinue = () => told.Add("continue");
             HApi.Gameplay.OnGamePause += onPause;
             HApi.Gameplay.OnGameContinue += onContinue;
-            try
-            {
-                List<string> shown = new List<string> { Shown() };
-                HApi.Gameplay.StartGame();
-                shown.Add(Shown());
-                Fixture.Click(FindObjectOfType<PauseButton>());
-                shown.Add(Shown());
-                Fixture.Click(FindObjectOfType<ResumeButton>());
-                HApi.Gameplay.LoseGame();
-                shown.Add(Shown());
-                Fixture.Click(FindObjectOfType<ContinueButton>());
-                shown.Add(Shown());
-                HApi.Gameplay.LoseGame();
-                shown.Add(Shown());
+            List<string> shown = new List<string> { Shown() };
+            HApi.Gameplay.StartGame();
+            shown.Add(Shown());
+            Fixture.Click(FindObjectOfType<PauseButton>());
+            shown.Add(Shown());
+            Fixture.Click(FindObjectOfType<ResumeButton>());
+            HApi.Gameplay.LoseGame();
+            shown.Add(Shown());
+            Fixture.Click(FindObjectOfType<ContinueButton>());
+            shown.Add(Shown());
+            HApi.Gameplay.LoseGame();
+            shown.Add(Shown());
+            HApi.Gameplay.OnGamePause -= onPause;
+            HApi.Gameplay.OnGameContinue -= onContinue;
 
-                Assert.Equal(new[] { "Main", "Gameplay", "Pause", "Continue", "Gameplay", "GameOver" }, shown);
-                Assert.Equal(new[] { "pause True", "pause False", "continue" }, told);
-            }
-            finally
-            {
-                HApi.Gameplay.OnGamePause -= onPause;
-                HApi.Gameplay.OnGameContinue -= onContinue;
-            }
+            Assert.Equal(new[] { "Main", "Gameplay", "Pause", "Continue", "Gameplay", "GameOver" }, shown);
+            Assert.Equal(new[] { "pause True", "pause False", "continue" }, told);
         }
 
         [Fact]
@@ -57,26 +51,20 @@ namespace Game.Tests.CalsaLio
             int loads = 0;
             UnityAction<Scene, LoadSceneMode> count = (scene, mode) => loads += scene.name == "Gameplay_Train" ? 1 : 0;
             SceneManager.sceneLoaded += count;
-            try
-            {
-                HApi.Gameplay.StartGame();
-                HApi.Gameplay.LoseGame();
-                Fixture.Click(FindObjectOfType<SkipContinueButton>());
-                Fixture.Click(FindObjectOfType<ReplayButton>());
-                PlayerLoop.Run(0.1f);
-                Assert.Equal((1, "Main"), (loads, Shown()));
+            HApi.Gameplay.StartGame();
+            HApi.Gameplay.LoseGame();
+            Fixture.Click(FindObjectOfType<SkipContinueButton>());
+            Fixture.Click(FindObjectOfType<ReplayButton>());
+            PlayerLoop.Run(0.1f);
+            Assert.Equal((1, "Main"), (loads, Shown()));
 
-                HApi.Gameplay.StartGame();
-                Fixture.Click(FindObjectOfType<PauseButton>());
-                Fixture.Click(FindObjectOfType<RestartButton>());
-                PlayerLoop.Run(0.1f);
-                Assert.Equal((2, "Main"), (loads, Shown()));
-                Assert.True(SceneManager.GetSceneByName("Gameplay_Train").isLoaded);
-            }
-            finally
-            {
-                SceneManager.sceneLoaded -= count;
-            }
+            HApi.Gameplay.StartGame();
+            Fixture.Click(FindObjectOfType<PauseButton>());
+            Fixture.Click(FindObjectOfType<RestartButton>());
+            PlayerLoop.Run(0.1f);
+            Assert.Equal((2, "Main"), (loads, Shown()));
+            Assert.True(SceneManager.GetSceneByName("Gameplay_Train").isLoaded);
+            SceneManager.sceneLoaded -= count;
         }
 
         [Fact]

@@ -8,7 +8,6 @@ using CalsaLio.Profile;
 using CalsaLio.Profile.Avatars;
 using CalsaLio.Profile.Nicknames;
 using CalsaLio.Score;
-using CalsaLio.Settings;
 using CalsaLio.Windows.Factory;
 using GameGroups;
 using UnityEngine;
@@ -61,9 +60,9 @@ namespace Game.Tests.CalsaLio
 
             string me = Fixture.Get<IProfileModel>().Nickname;
             Assert.Equal(new[] { "1st Ann 30 Avatar1", "2nd " + me + " 15", "3rd Bob 10 Avatar2" }, nodes.Take(3).Select(q =>
-                string.Join(" ", new[] { "Place", "Nickname", "Score" }.Select(f => q.transform.Find(f).GetComponent<Text>().text)) +
-                (q.transform.Find("Me").gameObject.activeSelf ? "" : " " + q.transform.Find("Avatar").GetComponent<Image>().sprite.name)));
-            Assert.Equal(new[] { true, false, false }, nodes.Take(3).Select(q => q.transform.Find("Trophy").gameObject.activeSelf));
+                string.Join(" ", new[] { "Place", "Nickname", "Score" }.Select(f => Fixture.Text(q, f))) +
+                (Fixture.Active(q, "Me") ? "" : " " + Fixture.Sprite(q, "Avatar"))));
+            Assert.Equal(new[] { true, false, false }, nodes.Take(3).Select(q => Fixture.Active(q, "Trophy")));
             Assert.Equal(new[] { true, true, true, false, false }, nodes.Select(q => q.gameObject.activeSelf));
         }
 
@@ -92,7 +91,7 @@ namespace Game.Tests.CalsaLio
             Fixture.Click(avatars[3]);
 
             Assert.Equal(3, profile.Avatar);
-            Assert.Equal(new[] { false, false, false, true, false, false }, avatars.Select(q => q.transform.Find("Frame").gameObject.activeSelf));
+            Assert.Equal(new[] { false, false, false, true, false, false }, avatars.Select(q => Fixture.Active(q, "Frame")));
             Assert.Equal("Avatar3", FindObjectOfType<CurrentAvatarView>().GetComponent<Image>().sprite.name);
         }
     }

@@ -9,7 +9,6 @@ using CalsaLio.Settings.About;
 using CalsaLio.Settings.ClearData;
 using GameGroups;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 using static UnityEngine.Object;
 
@@ -71,9 +70,9 @@ namespace Game.Tests.CalsaLio
                 Fixture.Click(FindObjectOfType<SettingsButton>());
                 Fixture.Click(FindObjectOfType<ClearDataButton>());
                 ClearDataWindow window = FindObjectOfType<ClearDataWindow>();
-                Assert.Equal("No internet connection", window.transform.Find("Top").GetComponent<Text>().text);
-                Assert.Equal("Close", window.transform.Find("Close/Label").GetComponent<Text>().text);
-                Assert.False(window.transform.Find("Confirm").gameObject.activeSelf);
+                Assert.Equal("No internet connection", Fixture.Text(window, "Top"));
+                Assert.Equal("Close", Fixture.Text(window, "Close/Label"));
+                Assert.False(Fixture.Active(window, "Confirm"));
 
                 JsonUtility.FromJsonOverwrite("{\"isAvailable\":false}", config);
                 config.NotifyChanged();

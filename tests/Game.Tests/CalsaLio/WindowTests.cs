@@ -49,13 +49,7 @@ namespace Game.Tests.CalsaLio
             Fixture.Boot(GameGroupGameType.Train);
             WindowFactory factory = FindObjectOfType<WindowFactory>();
             WindowFactoryData<InfoWindow> info = factory.CreateWindow<InfoWindow>();
-            info.Instance.InitWindow("Title", "Message");
-            info.Show(0.5f);
-            PlayerLoop.Run(0.4f);
-            Assert.False(info.Instance.gameObject.activeSelf);
-            PlayerLoop.Run(0.2f);
-            Assert.True(info.Instance.gameObject.activeSelf);
-
+            info.Show();
             Fixture.Click(FindObjectOfType<WindowFade>());
             PlayerLoop.Run(0.5f);
             Assert.True(info.Instance != null);

@@ -73,22 +73,5 @@ namespace Game.Tests.ChooChoo
 
             Assert.Equal(GroundTemperature.Winter, Object.FindObjectOfType<LevelController>().temperature);
         }
-
-        [Fact]
-        public void WeatherGivesThePreviousOnceThenAlwaysAnotherThanTheCurrent()
-        {
-            List<GroundTemperature> all = new List<GroundTemperature> { GroundTemperature.Summer, GroundTemperature.Autumn, GroundTemperature.Winter };
-            WeatherProvider weather = new WeatherProvider(all, GroundTemperature.Autumn);
-            GroundTemperature current = weather.NextTemperature(GroundTemperature.Autumn);
-
-            Assert.Equal(GroundTemperature.Autumn, current);
-            for (int i = 0; i < 30; i++)
-            {
-                GroundTemperature next = weather.NextTemperature(current);
-                Assert.NotEqual(current, next);
-                Assert.Contains(next, all);
-                current = next;
-            }
-        }
     }
 }

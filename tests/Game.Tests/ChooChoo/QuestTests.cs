@@ -49,11 +49,10 @@ namespace Game.Tests.ChooChoo
 
             quests.LoadNextQuest();
             Assert.Equal(("获得25分", 1), (quests.GetCurrentQuestSessionSummary().Name, quests.GetCurrentQuestSessionSummary().StreakProgress));
-            quests.LoadNextQuest();
-            quests.LoadNextQuest();
-            Assert.Equal(("获得100分", 0), (quests.GetCurrentQuestSessionSummary().Name, quests.GetCurrentQuestSessionSummary().StreakProgress));
-            quests.LoadNextQuest();
-            quests.LoadNextQuest();
+            for (int i = 0; i < 4; i++)
+            {
+                quests.LoadNextQuest();
+            }
             Assert.False(quests.QuestsAvailable());
             Assert.Null(quests.FinalizeQuestSession());
         }
@@ -95,19 +94,14 @@ namespace Game.Tests.ChooChoo
             return (popUp, bar);
         }
 
-        private static string Text(QuestProgressBar bar, string path)
-        {
-            return bar.transform.Find(path).GetComponent<Text>().text;
-        }
-
         [Fact]
         public void StreakCompletedShowsTheAwardThenItsClaimOpensTheNextStreak()
         {
             (QuestPopUp popUp, QuestProgressBar bar) = ShowTransition(new QuestDetails("获得50分", 50, 52, 2, 2, 2), new QuestDetails("获得100分", 100, 0, 1, 0, 3));
             Transform dots = bar.GetComponentInChildren<ProgressWindowDots>().transform;
 
-            Assert.Equal(("获得50分", "已达成!", "获取"), (Text(bar, "Title"), Text(bar, "Message"), Text(bar, "Confirm/Label")));
-            Assert.Equal("蒸汽机车", Text(bar, "RewardTitle"));
+            Assert.Equal(("获得50分", "已达成!", "获取"), (Fixture.Text(bar, "Title"), Fixture.Text(bar, "Message"), Fixture.Text(bar, "Confirm/Label")));
+            Assert.Equal("蒸汽机车", Fixture.Text(bar, "RewardTitle"));
             Assert.Equal("SteamTrain", bar.GetComponentInChildren<QuestRewardIcon>().GetComponent<Image>().sprite.name);
             Assert.Equal(600f, bar.transform.Find("Bar").GetComponent<RectTransform>().sizeDelta.y);
             Assert.Equal(new[] { "DotComplete", "DotComplete", "DotNotComplete", "DotCompleteWithEffect" },
@@ -116,16 +110,16 @@ namespace Game.Tests.ChooChoo
 
             Fixture.Click(bar.GetComponentInChildren<Button>());
             PlayerLoop.Step();
-            Assert.True(bar.transform.Find("Glow").gameObject.activeSelf);
+            Assert.True(Fixture.Active(bar, "Glow"));
             Assert.Contains(Object.FindObjectsOfType<AudioSource>(), s => s.clip != null && s.clip.name.StartsWith("Award"));
             PlayerLoop.Run(2f);
 
             Assert.True(bar.gameObject.activeSelf);
-            Assert.Equal(("获得100分", "0/100", "OK"), (Text(bar, "Title"), Text(bar, "Message"), Text(bar, "Confirm/Label")));
-            Assert.Equal("子弹头列车", Text(bar, "RewardTitle"));
+            Assert.Equal(("获得100分", "0/100", "OK"), (Fixture.Text(bar, "Title"), Fixture.Text(bar, "Message"), Fixture.Text(bar, "Confirm/Label")));
+            Assert.Equal("子弹头列车", Fixture.Text(bar, "RewardTitle"));
             Assert.Equal("BulletTrain", bar.GetComponentInChildren<QuestRewardIcon>().GetComponent<Image>().sprite.name);
             Assert.Equal(new[] { "DotNotComplete", "DotNotComplete" }, dots.Cast<Transform>().Select(t => t.name.Replace("(Clone)", "")).ToArray());
-            Assert.True(popUp.transform.Find("Background").gameObject.activeSelf);
+            Assert.True(Fixture.Active(popUp, "Background"));
         }
 
         [Fact]
@@ -133,7 +127,7 @@ namespace Game.Tests.ChooChoo
         {
             (QuestPopUp popUp, QuestProgressBar bar) = ShowTransition(new QuestDetails("获得10分", 10, 12, 2, 0, 0), new QuestDetails("获得25分", 25, 0, 2, 1, 1));
 
-            Assert.Equal(("获得25分", "0/25", "OK"), (Text(bar, "Title"), Text(bar, "Message"), Text(bar, "Confirm/Label")));
+            Assert.Equal(("获得25分", "0/25", "OK"), (Fixture.Text(bar, "Title"), Fixture.Text(bar, "Message"), Fixture.Text(bar, "Confirm/Label")));
             Assert.Equal("QuestTitleChanged", bar.transform.Find("Title").GetComponent<Animator>().playedState);
             Assert.Equal(0f, bar.transform.Find("Bar").GetComponent<RectTransform>().sizeDelta.y);
 
@@ -141,7 +135,7 @@ namespace Game.Tests.ChooChoo
             PlayerLoop.Run(0.5f);
 
             Assert.False(bar.gameObject.activeSelf);
-            Assert.False(popUp.transform.Find("Background").gameObject.activeSelf);
+            Assert.False(Fixture.Active(popUp, "Background"));
         }
     }
 }

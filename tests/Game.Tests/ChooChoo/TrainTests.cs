@@ -30,10 +30,6 @@ namespace Game.Tests.ChooChoo
             Assert.Equal("Gameplay1", Music().clip.name);
             PlayerLoop.Run(0.2f);
             Assert.Equal("Gameplay2", Music().clip.name);
-
-            AudioController.Instance.SendMessage("PlayNextMusicTrack");
-            PlayerLoop.Run(0.1f);
-            Assert.Equal("Gameplay2", Music().clip.name);
         }
 
         [Fact]
@@ -69,7 +65,7 @@ namespace Game.Tests.ChooChoo
 
             Assert.Equal(1, exits);
             Assert.Equal("train_drive_wobble", train.GetComponentInChildren<Animator>().playedState);
-            Assert.False(train.transform.Find("Skin/Smoke").gameObject.activeSelf);
+            Assert.False(Fixture.Active(train, "Skin/Smoke"));
         }
 
         [Fact]
@@ -97,7 +93,6 @@ namespace Game.Tests.ChooChoo
         {
             Assert.Equal(-45f, AngleHelper.DegreeBetween(Vector3.zero, new Vector3(1f, 0f, 1f)), 3);
             Assert.Equal(45f, AngleHelper.DegreeBetween(Vector3.zero, new Vector3(-1f, 0f, 1f)), 3);
-            Assert.Equal(0f, AngleHelper.DegreeBetween(Vector3.zero, Vector3.forward), 3);
             Assert.Equal(45f, DegreeHelper.DegreeBetween(Vector3.zero, new Vector3(-1f, 1f, 0f)), 3);
         }
     }

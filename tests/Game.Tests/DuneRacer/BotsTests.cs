@@ -46,7 +46,7 @@ namespace Game.Tests.DuneRacer
             PlayerLoop.Run(3f);
             BotController bot = Assert.Single(bots.ActiveBots);
             Assert.Equal(new Vector3(40f, 1f), bot.transform.position);
-            Assert.True(bot.transform.Find("Position").gameObject.activeSelf);
+            Assert.True(Fixture.Active(bot, "Position"));
             Assert.Equal(2, bots.GetCurrentPosition());
         }
     }

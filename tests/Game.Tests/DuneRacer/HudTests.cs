@@ -1,8 +1,6 @@
 using CalsaLio.API;
 using H.Games.DuneRacer.Customizing;
-using H.Games.DuneRacer.Saves;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 namespace Game.Tests.DuneRacer
@@ -55,24 +53,6 @@ namespace Game.Tests.DuneRacer
 
             Assert.True(Race.Find<GameCustomizing>().AlwaysContinue);
             Assert.False(Race.Scene("Background").gameObject.activeSelf);
-        }
-
-        [Fact]
-        public void AfterEnoughLostGamesTheNextStartOffersToSkipTheLevel()
-        {
-            Race.Boot();
-            HApi.Gameplay.SetCustomSave(new GameSave { GamesBeforeSkip = 2 });
-            Race.Enter(Race.Player, Race.Scene("Lava"));
-            Assert.Equal(3, Race.Save.GamesBeforeSkip);
-
-            Race.Boot(true);
-            Button skip = Race.Scene("UI/SkipLevel").GetComponent<Button>();
-            Assert.True(skip.interactable);
-            Fixture.Click(skip);
-            Assert.Equal(1, Race.Save.Level);
-            Assert.Equal(0, Race.Save.GamesBeforeSkip);
-            Race.Cross("StartActivator");
-            Assert.False(skip.interactable);
         }
     }
 }

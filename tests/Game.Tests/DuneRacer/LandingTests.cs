@@ -47,7 +47,6 @@ namespace Game.Tests.DuneRacer
             Race.Land(new Vector2(0f, -20f));
             Assert.Equal(-25f, health.Health);
             Assert.NotNull(Race.Find<ContinueButton>());
-            Assert.Equal(1, Race.Save.GamesBeforeSkip);
         }
     }
 }

@@ -1,7 +1,9 @@
+using CalsaLio.API;
 using CalsaLio.GameplayUI.Continue;
 using CalsaLio.Score;
 using H.Games.DuneRacer.Gameplay.Player;
 using H.Games.DuneRacer.Paths;
+using H.Games.DuneRacer.Saves;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -82,6 +84,24 @@ namespace Game.Tests.DuneRacer
 
             Race.Cross("ContinueActivator");
             Assert.Equal("GO!", Text("UI/StartLevel").text);
+        }
+
+        [Fact]
+        public void AfterEnoughLostGamesTheNextStartOffersToSkipTheLevel()
+        {
+            Race.Boot();
+            HApi.Gameplay.SetCustomSave(new GameSave { GamesBeforeSkip = 2 });
+            Race.Enter(Race.Player, Race.Scene("Lava"));
+            Assert.Equal(3, Race.Save.GamesBeforeSkip);
+
+            Race.Boot(true);
+            Button skip = Race.Scene("UI/SkipLevel").GetComponent<Button>();
+            Assert.True(skip.interactable);
+            Fixture.Click(skip);
+            Assert.Equal(1, Race.Save.Level);
+            Assert.Equal(0, Race.Save.GamesBeforeSkip);
+            Race.Cross("StartActivator");
+            Assert.False(skip.interactable);
         }
     }
 }

@@ -25,11 +25,6 @@ namespace Game.Tests.Highway
             return z;
         }
 
-        private static bool Particle(string name, Vector3 position)
-        {
-            return Object.FindObjectsOfType<ParticleSystem>().Any(p => p.name.StartsWith(name) && Vector3.Distance(p.transform.position, position) < 0.01f);
-        }
-
         [Fact]
         public void Presets_ComeAfterTheSafeZoneAsLaidOut_FollowTheirPaths_AndGoOnceBehindTheScreen()
         {
@@ -79,19 +74,19 @@ namespace Game.Tests.Highway
             Play.Hit(passed, cursor);
             Assert.Equal(RigidbodyConstraints.None, passed.GetComponent<Rigidbody>().constraints);
             Assert.True(passed.gameObject.activeSelf);
-            Assert.True(Particle("Hit", cursor.transform.position));
+            Assert.True(Play.Particle("Hit", cursor.transform.position));
 
             Enemy obstacle = Spawn(presets.Obstacles[0], 6f);
             Play.Hit(obstacle, cursor);
             Assert.False(obstacle.gameObject.activeSelf);
-            Assert.True(Particle("Explosion", obstacle.transform.position));
+            Assert.True(Play.Particle("Explosion", obstacle.transform.position));
 
             Enemy shot = Spawn(presets.LargeCars[0], 8f);
             Play.Hit(shot, Play.Body(LayerConverter.GetLayerId(LayerType.Powerup)));
             Assert.True(shot.IsKilled);
             PlayerLoop.Run(0.15f);
             Assert.False(shot.gameObject.activeSelf);
-            Assert.True(Particle("PowerupExplosion", shot.transform.position));
+            Assert.True(Play.Particle("PowerupExplosion", shot.transform.position));
         }
 
         [Fact]

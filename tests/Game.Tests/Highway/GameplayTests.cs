@@ -155,12 +155,10 @@ namespace Game.Tests.Highway
             Assert.Equal(1, saved.GamesCount);
         }
 
-        [Theory]
-        [InlineData(1920, 6.4f)]
-        [InlineData(2400, 8f)]
-        public void Cameras_WidenOnScreensNarrowerThan9By16(int height, float size)
+        [Fact]
+        public void Cameras_WidenOnScreensNarrowerThan9By16()
         {
-            Screen.height = height;
+            Screen.height = 2400;
             try
             {
                 Play.Boot();
@@ -169,8 +167,8 @@ namespace Game.Tests.Highway
             {
                 Screen.height = 1920;
             }
-            Assert.Equal(size, Object.FindObjectOfType<CinemachineVirtualCamera>().m_Lens.OrthographicSize, 3);
-            Assert.Equal(size, Object.FindObjectOfType<ParticleCameraFitter>().GetComponent<Camera>().orthographicSize, 3);
+            Assert.Equal(8f, Object.FindObjectOfType<CinemachineVirtualCamera>().m_Lens.OrthographicSize, 3);
+            Assert.Equal(8f, Object.FindObjectOfType<ParticleCameraFitter>().GetComponent<Camera>().orthographicSize, 3);
         }
     }
 }

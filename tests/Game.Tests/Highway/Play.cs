@@ -1,5 +1,8 @@
+using System.Linq;
 using Game.Code.Core;
 using Game.Code.Gameplay.Player;
+using Game.Code.Gameplay.Road;
+using Game.Code.Pool;
 using GameGroups;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -33,6 +36,19 @@ namespace Game.Tests.Highway
         public static GameObject Body(int layer)
         {
             return new GameObject("Body") { layer = layer };
+        }
+
+        public static bool Particle(string name, Vector3 position)
+        {
+            return Object.FindObjectsOfType<ParticleSystem>().Any(p => p.name.StartsWith(name) && Vector3.Distance(p.transform.position, position) < 0.01f);
+        }
+
+        public static Turn EnterTurn(PlayerCar truck, MovementType direction)
+        {
+            Turn turn = ObjectPool.Instance.Spawn<Turn>(GameplayCore.Environment.Turn.gameObject);
+            turn.SetUp(direction);
+            truck.SendMessage("OnTriggerEnter", turn.GetComponent<Collider>());
+            return turn;
         }
     }
 }

@@ -53,7 +53,7 @@ namespace Game.Tests.Highway
 
             Play.Hit(first, SpawnCar().gameObject);
             Assert.False(first.gameObject.activeSelf);
-            Assert.Contains(Object.FindObjectsOfType<ParticleSystem>(), p => p.name.StartsWith("Hit") && p.transform.position == first.transform.position);
+            Assert.True(Play.Particle("Hit", first.transform.position));
         }
 
         [Theory]
@@ -67,10 +67,8 @@ namespace Game.Tests.Highway
             PlayerLoop.Run(1f);
             List<MovementType> changes = new List<MovementType>();
             truck.OnDirectionChanged += changes.Add;
-            Turn turn = ObjectPool.Instance.Spawn<Turn>(GameplayCore.Environment.Turn.gameObject);
-            turn.SetUp(direction);
 
-            truck.SendMessage("OnTriggerEnter", turn.GetComponent<Collider>());
+            Turn turn = Play.EnterTurn(truck, direction);
             Assert.False(turn.GetComponent<Collider>().enabled);
             Assert.Equal(new[] { direction }, changes);
             PlayerLoop.Run(3.5f);

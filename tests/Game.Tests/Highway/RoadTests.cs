@@ -8,7 +8,6 @@ using Game.Code.Gameplay.Player;
 using Game.Code.Gameplay.PowerUps;
 using Game.Code.Gameplay.Props;
 using Game.Code.Gameplay.Road;
-using Game.Code.Pool;
 using UnityEngine;
 using Xunit;
 
@@ -86,9 +85,7 @@ namespace Game.Tests.Highway
                 PlayerLoop.Step();
             }
 
-            Turn turn = ObjectPool.Instance.Spawn<Turn>(GameplayCore.Environment.Turn.gameObject);
-            turn.SetUp(MovementType.Forward);
-            player.Car.SendMessage("OnTriggerEnter", turn.GetComponent<Collider>());
+            Play.EnterTurn(player.Car, MovementType.Forward);
             PlayerLoop.Run(2f);
             Assert.Single(spawns);
             while (player.Car.CurrentPosition != PositionType.Top)
