@@ -7,7 +7,7 @@ namespace Host
 {
     public static class Scenes
     {
-        public static void Register()
+        private static void Register()
         {
             SceneManager.RegisterBuilder(SceneName.SPLASH, Splash);
             SceneManager.RegisterBuilder(SceneName.CORE, Core);

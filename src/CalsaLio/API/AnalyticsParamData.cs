@@ -5,13 +5,7 @@ namespace CalsaLio.API
         public readonly string key;
         public readonly object value;
 
-        public AnalyticsParamData(string key, string value)
-        {
-            this.key = key;
-            this.value = value;
-        }
-
-        public AnalyticsParamData(string key, int value)
+        public AnalyticsParamData(string key, object value)
         {
             this.key = key;
             this.value = value;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Linq;
 using CalsaLio.Ads.API.Data;
 using CalsaLio.Ads.API.Models;
 using CalsaLio.Audio.API;
@@ -141,7 +140,7 @@ namespace CalsaLio.API
             // Stand-in for the analytics SDK: events go to the log.
             public static void SendAnalyticsEvent(string eventName, params AnalyticsParamData[] parameters)
             {
-                Debug.Log("[Analytics] " + eventName + " " + string.Join(", ", parameters.Select(q => q.ToString())));
+                Debug.Log("[Analytics] " + eventName + " " + string.Join<AnalyticsParamData>(", ", parameters));
             }
         }
 

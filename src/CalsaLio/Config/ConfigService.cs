@@ -47,10 +47,7 @@ namespace CalsaLio.Config
         {
             foreach (AbstractConfig config in Resources.LoadAll<AbstractConfig>(string.Empty))
             {
-                if (!configs.ContainsKey(config.GetType()))
-                {
-                    configs.Add(config.GetType(), config);
-                }
+                configs[config.GetType()] = config;
             }
         }
 

@@ -18,7 +18,7 @@ namespace CalsaLio.Ads.API.Models
         private UnityAction<bool> onAdFinished;
 
         [Inject]
-        public AdRewardedSignal OnRewarded { get; private set; }
+        private AdRewardedSignal onRewarded;
 
         #endregion
 
@@ -47,7 +47,7 @@ namespace CalsaLio.Ads.API.Models
             Debug.Log("[Ads] Rewarded ad shown: " + placement);
 
             onAdFinished = onFinished;
-            OnRewarded.Dispatch(placement);
+            onRewarded.Dispatch(placement);
             FinishAd(true);
         }
 
