@@ -11,7 +11,6 @@ namespace GameGroups
         private void Awake()
         {
             instance = this;
-            DontDestroyOnLoad(gameObject);
         }
 
         public string GetCurrentGameName()
