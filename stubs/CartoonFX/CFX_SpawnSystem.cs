@@ -12,7 +12,6 @@ public class CFX_SpawnSystem : MonoBehaviour
         {
             pools[sourceObj] = pool = new List<GameObject>();
         }
-        pool.RemoveAll(o => o == null);
         GameObject instance = pool.Find(o => !o.activeSelf);
         if (instance == null)
         {

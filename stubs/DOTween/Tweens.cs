@@ -40,7 +40,7 @@ namespace DG.Tweening
             DOTween.tweens.Add(this);
         }
 
-        public float Duration(bool includeLoops = true) => !includeLoops ? duration : loops < 0 ? float.PositiveInfinity : duration * loops;
+        public float Duration() => loops < 0 ? float.PositiveInfinity : duration * loops;
 
         public void Kill(bool complete = false)
         {
@@ -48,20 +48,12 @@ namespace DG.Tweening
             {
                 return;
             }
-            if (complete)
-            {
-                Complete();
-            }
-            isActive = false;
-            DOTween.tweens.Remove(this);
-        }
-
-        public void Complete()
-        {
-            if (isActive && loops >= 0)
+            if (complete && loops >= 0)
             {
                 Goto(Duration());
             }
+            isActive = false;
+            DOTween.tweens.Remove(this);
         }
 
         internal void Update(float dt)
@@ -244,12 +236,6 @@ namespace DG.Tweening.Core
             }
         }
 
-        protected override void Apply(int loop, float at)
-        {
-            if (!TargetDestroyed())
-            {
-                setter(lerp(startValue, endValue, Eased(at)));
-            }
-        }
+        protected override void Apply(int loop, float at) => setter(lerp(startValue, endValue, Eased(at)));
     }
 }

@@ -13,10 +13,7 @@ namespace Sirenix.OdinInspector
     {
         public ButtonAttribute(string name)
         {
-            Name = name;
         }
-
-        public string Name { get; }
     }
 
     [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property)]
@@ -24,10 +21,7 @@ namespace Sirenix.OdinInspector
     {
         public MinValueAttribute(double minValue)
         {
-            MinValue = minValue;
         }
-
-        public double MinValue { get; }
     }
 
     [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property)]

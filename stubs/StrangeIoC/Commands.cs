@@ -10,26 +10,12 @@ namespace strange.extensions.command.impl
     {
         internal Action onDone;
         internal bool retained;
-        private bool finished;
 
         public abstract void Execute();
 
         public void Retain() => retained = true;
 
-        public void Release()
-        {
-            retained = false;
-            Finish();
-        }
-
-        internal void Finish()
-        {
-            if (!finished)
-            {
-                finished = true;
-                onDone?.Invoke();
-            }
-        }
+        public void Release() => onDone?.Invoke();
     }
 
     public class CommandBinding
@@ -55,7 +41,7 @@ namespace strange.extensions.command.impl
     public class SignalCommandBinder
     {
         private readonly InjectionBinder injectionBinder;
-        private readonly Dictionary<Type, CommandBinding> bindings = new Dictionary<Type, CommandBinding>();
+        private readonly List<CommandBinding> bindings = new List<CommandBinding>();
 
         public SignalCommandBinder(InjectionBinder injectionBinder)
         {
@@ -64,24 +50,16 @@ namespace strange.extensions.command.impl
 
         public CommandBinding Bind<T>() where T : BaseSignal
         {
-            if (bindings.TryGetValue(typeof(T), out CommandBinding binding))
-            {
-                return binding;
-            }
-            if (injectionBinder.GetBinding(typeof(T)) == null)
-            {
-                injectionBinder.Bind<T>().ToSingleton();
-            }
-            binding = new CommandBinding { signal = injectionBinder.GetInstance<T>() };
+            CommandBinding binding = new CommandBinding { signal = injectionBinder.GetInstance<T>() };
             binding.listener = args => ReactTo(binding, args);
             binding.signal.commandListeners.Add(binding.listener);
-            bindings.Add(typeof(T), binding);
+            bindings.Add(binding);
             return binding;
         }
 
         internal void OnRemove()
         {
-            foreach (CommandBinding binding in bindings.Values)
+            foreach (CommandBinding binding in bindings)
             {
                 binding.signal.commandListeners.Remove(binding.listener);
             }
@@ -121,7 +99,7 @@ namespace strange.extensions.command.impl
             command.Execute();
             if (!command.retained)
             {
-                command.Finish();
+                command.onDone?.Invoke();
             }
         }
     }

@@ -1,5 +1,4 @@
 // Stand-in for StrangeIoC's MVCS context: binders per ContextView, the first context as fallback and owner of the cross-context binder.
-using System.Collections.Generic;
 using strange.extensions.command.impl;
 using strange.extensions.injector.impl;
 using strange.extensions.mediation.impl;
@@ -16,15 +15,13 @@ namespace strange.extensions.context.impl
 
     public abstract class Context
     {
-        internal static readonly List<View> pendingViews = new List<View>();
-        private readonly List<View> viewCache = new List<View>();
         private readonly InjectionBinder crossContextBinder;
-        private bool ready;
+        private readonly GameObject contextView;
 
         protected Context(MonoBehaviour view)
         {
             contextView = view.gameObject;
-            if (firstContext == null || firstContext.contextView == null)
+            if (firstContext == null)
             {
                 firstContext = this;
                 crossContextBinder = new InjectionBinder(null);
@@ -40,7 +37,6 @@ namespace strange.extensions.context.impl
 
         public static Context firstContext { get; private set; }
 
-        public GameObject contextView { get; }
         public InjectionBinder injectionBinder { get; private set; }
         public SignalCommandBinder commandBinder { get; private set; }
         public MediationBinder mediationBinder { get; private set; }
@@ -58,36 +54,19 @@ namespace strange.extensions.context.impl
 
         protected virtual void postBindings()
         {
-            ready = true;
-            List<View> views = new List<View>(viewCache);
-            viewCache.Clear();
-            if (firstContext == this)
-            {
-                views.AddRange(pendingViews);
-                pendingViews.Clear();
-            }
             foreach (View view in contextView.GetComponentsInChildren<View>(true))
             {
                 if (!view.registeredWithContext)
                 {
-                    view.registeredWithContext = true;
-                    views.Add(view);
+                    AddView(view);
                 }
             }
-            views.ForEach(mediationBinder.Register);
         }
 
-        public void AddView(View view)
+        internal void AddView(View view)
         {
             view.registeredWithContext = true;
-            if (ready)
-            {
-                mediationBinder.Register(view);
-            }
-            else
-            {
-                viewCache.Add(view);
-            }
+            mediationBinder.Register(view);
         }
 
         public void OnRemove()

@@ -16,15 +16,6 @@ namespace strange.extensions.injector.api
         Injector injector { get; }
 
         InjectionBinding Bind<T>();
-
-        T GetInstance<T>();
-    }
-
-    public class InjectionException : Exception
-    {
-        public InjectionException(string message) : base(message)
-        {
-        }
     }
 }
 
@@ -58,10 +49,6 @@ namespace strange.extensions.injector.impl
         public object GetInstance(Type type)
         {
             InjectionBinding binding = GetBinding(type);
-            if (binding == null)
-            {
-                throw new InjectionException("[Strange] No binding for " + type.FullName);
-            }
             if (!binding.isValue && !binding.isSingleton)
             {
                 return injector.Inject(Activator.CreateInstance(binding.valueType, true), null);
@@ -71,7 +58,7 @@ namespace strange.extensions.injector.impl
                 binding.value = Activator.CreateInstance(binding.valueType, true);
                 binding.isValue = true;
             }
-            if (binding.toInject && binding.value != null)
+            if (binding.toInject)
             {
                 binding.toInject = false;
                 injector.Inject(binding.value, null);

@@ -12,16 +12,12 @@ namespace strange.extensions.mediation.impl
         internal bool registeredWithContext;
         internal List<Mediator> mediators;
 
-        protected virtual void Awake() => BubbleToContext(false);
+        protected virtual void Awake() => BubbleToContext();
 
-        protected virtual void Start() => BubbleToContext(true);
+        protected virtual void Start() => BubbleToContext();
 
         protected virtual void OnDestroy()
         {
-            if (mediators == null)
-            {
-                return;
-            }
             foreach (Mediator mediator in mediators)
             {
                 mediator.OnRemove();
@@ -30,7 +26,7 @@ namespace strange.extensions.mediation.impl
             mediators = null;
         }
 
-        private void BubbleToContext(bool finalTry)
+        private void BubbleToContext()
         {
             if (registeredWithContext)
             {
@@ -41,18 +37,11 @@ namespace strange.extensions.mediation.impl
                 ContextView contextView = t.GetComponent<ContextView>();
                 if (contextView != null)
                 {
-                    contextView.context?.AddView(this);
+                    contextView.context.AddView(this);
                     return;
                 }
             }
-            if (Context.firstContext != null)
-            {
-                Context.firstContext.AddView(this);
-            }
-            else if (finalTry)
-            {
-                Context.pendingViews.Add(this);
-            }
+            Context.firstContext?.AddView(this);
         }
     }
 
@@ -99,10 +88,6 @@ namespace strange.extensions.mediation.impl
 
         internal void Register(View view)
         {
-            if (view == null)
-            {
-                return;
-            }
             injectionBinder.injector.Inject(view, null);
             view.mediators = new List<Mediator>();
             if (!bindings.TryGetValue(view.GetType(), out MediationBinding binding))

@@ -1,4 +1,4 @@
-// Stand-in for StrangeIoC's signals: typed listeners (kept unique, once or always), then the commands bound to the signal.
+// Stand-in for StrangeIoC's signals: typed listeners, then the commands bound to the signal.
 using System;
 using System.Collections.Generic;
 
@@ -6,30 +6,16 @@ namespace strange.extensions.signal.impl
 {
     public abstract class BaseSignal
     {
-        private readonly List<KeyValuePair<Delegate, bool>> listeners = new List<KeyValuePair<Delegate, bool>>();
+        protected readonly List<Delegate> listeners = new List<Delegate>();
         internal readonly List<Action<object[]>> commandListeners = new List<Action<object[]>>();
 
         internal abstract Type[] Types { get; }
 
-        protected void Add(Delegate listener, bool once)
-        {
-            if (!listeners.Exists(l => l.Key.Equals(listener)))
-            {
-                listeners.Add(new KeyValuePair<Delegate, bool>(listener, once));
-            }
-        }
-
-        protected void Remove(Delegate listener) => listeners.RemoveAll(l => l.Key.Equals(listener));
-
         protected void Dispatch(object[] args, Action<Delegate> invoke)
         {
-            foreach (KeyValuePair<Delegate, bool> listener in listeners.ToArray())
+            foreach (Delegate listener in listeners.ToArray())
             {
-                if (listener.Value)
-                {
-                    listeners.Remove(listener);
-                }
-                invoke(listener.Key);
+                invoke(listener);
             }
             foreach (Action<object[]> commandListener in commandListeners.ToArray())
             {
@@ -42,11 +28,9 @@ namespace strange.extensions.signal.impl
     {
         internal override Type[] Types => Type.EmptyTypes;
 
-        public void AddListener(Action callback) => Add(callback, false);
+        public void AddListener(Action callback) => listeners.Add(callback);
 
-        public void AddOnce(Action callback) => Add(callback, true);
-
-        public void RemoveListener(Action callback) => Remove(callback);
+        public void RemoveListener(Action callback) => listeners.Remove(callback);
 
         public void Dispatch() => Dispatch(Array.Empty<object>(), l => ((Action)l)());
     }
@@ -55,11 +39,9 @@ namespace strange.extensions.signal.impl
     {
         internal override Type[] Types => new[] { typeof(T) };
 
-        public void AddListener(Action<T> callback) => Add(callback, false);
+        public void AddListener(Action<T> callback) => listeners.Add(callback);
 
-        public void AddOnce(Action<T> callback) => Add(callback, true);
-
-        public void RemoveListener(Action<T> callback) => Remove(callback);
+        public void RemoveListener(Action<T> callback) => listeners.Remove(callback);
 
         public void Dispatch(T arg) => Dispatch(new object[] { arg }, l => ((Action<T>)l)(arg));
     }

@@ -6,13 +6,6 @@ namespace TMPro
 {
     public class TextMeshProUGUI : Graphic
     {
-        [SerializeField]
-        private string m_text = string.Empty;
-
-        public string text
-        {
-            get => m_text;
-            set => m_text = value;
-        }
+        [field: SerializeField] public string text { get; set; } = "";
     }
 }

@@ -6,16 +6,8 @@ namespace UnityEngine
 {
     static class Cloner
     {
-        internal static Object Instantiate(Object original, Transform parent, bool worldPositionStays)
+        internal static Object Instantiate(Object original, Transform parent)
         {
-            if (original is ScriptableObject so)
-            {
-                ScriptableObject copy = ScriptableObject.Create(so.GetType());
-                Serialization.CopyFields(so, copy, o => o, 0);
-                copy.name = so.name + "(Clone)";
-                copy.Enable(true);
-                return copy;
-            }
             GameObject source = original as GameObject ?? ((Component)original).gameObject;
             Dictionary<Object, Object> map = new Dictionary<Object, Object>();
             GameObject clone = CloneTree(source, map);
@@ -31,21 +23,11 @@ namespace UnityEngine
                 }
             }
             clone.name = source.name + "(Clone)";
-            Transform t = clone.transform;
-            t.SetParent(parent, false);
-            if (worldPositionStays)
+            clone.transform.SetParent(parent, false);
+            MakeLive(clone, parent == null ? SceneManager.TargetScene : parent.gameObject.sceneData);
+            if (clone.activeInHierarchy)
             {
-                t.position = source.transform.position;
-                t.rotation = source.transform.rotation;
-            }
-            SceneData scene = parent == null ? SceneManager.TargetScene : parent.gameObject.sceneData;
-            if (scene != null)
-            {
-                MakeLive(clone, scene);
-                if (clone.activeInHierarchy)
-                {
-                    clone.PropagateActive(true);
-                }
+                clone.PropagateActive(true);
             }
             return map[original];
         }
@@ -66,11 +48,7 @@ namespace UnityEngine
             go.SetActive(source.activeSelf);
             if (source.transform is RectTransform srt)
             {
-                RectTransform rt = (RectTransform)go.AddComponent(typeof(RectTransform));
-                rt.anchorMin = srt.anchorMin;
-                rt.anchorMax = srt.anchorMax;
-                rt.pivot = srt.pivot;
-                rt.sizeDelta = srt.sizeDelta;
+                ((RectTransform)go.AddComponent(typeof(RectTransform))).sizeDelta = srt.sizeDelta;
             }
             Transform t = go.transform;
             t.localPosition = source.transform.localPosition;

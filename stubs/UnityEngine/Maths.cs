@@ -112,7 +112,6 @@ namespace UnityEngine
         public static readonly float Epsilon = float.Epsilon;
 
         public static float Abs(float f) => Math.Abs(f);
-        public static int Abs(int v) => Math.Abs(v);
         public static float Min(float a, float b) => a < b ? a : b;
         public static int Min(int a, int b) => a < b ? a : b;
         public static float Max(float a, float b) => a > b ? a : b;
@@ -123,7 +122,6 @@ namespace UnityEngine
         public static float Sign(float f) => f >= 0f ? 1f : -1f;
         public static float Sin(float f) => (float)Math.Sin(f);
         public static float Cos(float f) => (float)Math.Cos(f);
-        public static float Tan(float f) => (float)Math.Tan(f);
         public static float Asin(float f) => (float)Math.Asin(f);
         public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
         public static int FloorToInt(float f) => (int)Math.Floor(f);
@@ -232,14 +230,6 @@ namespace UnityEngine
     public struct Keyframe
     {
         public float time, value, inTangent, outTangent;
-
-        public Keyframe(float time, float value, float inTangent = 0f, float outTangent = 0f)
-        {
-            this.time = time;
-            this.value = value;
-            this.inTangent = inTangent;
-            this.outTangent = outTangent;
-        }
     }
 
     [Serializable]
@@ -247,21 +237,8 @@ namespace UnityEngine
     {
         public Keyframe[] keys = new Keyframe[0];
 
-        public AnimationCurve()
-        {
-        }
-
-        public AnimationCurve(params Keyframe[] keys)
-        {
-            this.keys = keys;
-        }
-
         public float Evaluate(float t)
         {
-            if (keys.Length == 0)
-            {
-                return 0f;
-            }
             if (t <= keys[0].time)
             {
                 return keys[0].value;
@@ -272,14 +249,6 @@ namespace UnityEngine
                 if (t <= b.time)
                 {
                     float dt = b.time - a.time;
-                    if (dt <= 0f)
-                    {
-                        return b.value;
-                    }
-                    if (float.IsInfinity(a.outTangent) || float.IsInfinity(b.inTangent))
-                    {
-                        return a.value;
-                    }
                     float s = (t - a.time) / dt, s2 = s * s, s3 = s2 * s;
                     return (2f * s3 - 3f * s2 + 1f) * a.value + (s3 - 2f * s2 + s) * dt * a.outTangent + (-2f * s3 + 3f * s2) * b.value + (s3 - s2) * dt * b.inTangent;
                 }

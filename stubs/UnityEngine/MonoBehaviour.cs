@@ -10,6 +10,8 @@ namespace UnityEngine
     {
         internal bool awoken, started, enabledState;
 
+        public bool isActiveAndEnabled => enabledState;
+
         internal void Activate()
         {
             if (!awoken)
@@ -53,11 +55,6 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {
-            if (!go.activeInHierarchy)
-            {
-                Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
-                return null;
-            }
             Coroutine c = new Coroutine(this, routine);
             PlayerLoop.coroutines.Add(c);
             c.Advance();
@@ -77,13 +74,11 @@ namespace UnityEngine
 
     public class ScriptableObject : Object
     {
-        public static T CreateInstance<T>() where T : ScriptableObject => (T)CreateInstance(typeof(T));
-
-        public static ScriptableObject CreateInstance(Type type)
+        public static T CreateInstance<T>() where T : ScriptableObject
         {
-            ScriptableObject so = Create(type);
+            ScriptableObject so = Create(typeof(T));
             so.Enable(true);
-            return so;
+            return (T)so;
         }
 
         internal static ScriptableObject Create(Type type)
@@ -139,27 +134,21 @@ namespace UnityEngine
         internal static void Send(Object target, string name, object arg)
         {
             MethodInfo m = Find(target.GetType(), name, 1);
-            if (m == null)
+            if (m != null)
             {
-                return;
-            }
-            object result = Call(target, m, m.GetParameters().Length == 0 ? null : new[] { arg });
-            if (result is IEnumerator routine && target is MonoBehaviour mb)
-            {
-                mb.StartCoroutine(routine);
+                Call(target, m, m.GetParameters().Length == 0 ? null : new[] { arg });
             }
         }
 
-        internal static object Call(object target, MethodInfo m, object[] args)
+        internal static void Call(object target, MethodInfo m, object[] args)
         {
             try
             {
-                return m.Invoke(target, args);
+                m.Invoke(target, args);
             }
             catch (TargetInvocationException e)
             {
                 Debug.LogException(e.InnerException);
-                return null;
             }
         }
     }

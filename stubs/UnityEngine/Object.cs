@@ -27,29 +27,17 @@ namespace UnityEngine
 
         public static bool operator !=(Object a, Object b) => !(a == b);
 
-        public static implicit operator bool(Object o) => !IsNull(o);
+        public static T Instantiate<T>(T original) where T : Object => (T)Cloner.Instantiate(original, null);
 
-        public static T Instantiate<T>(T original) where T : Object => (T)Cloner.Instantiate(original, null, false);
+        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Cloner.Instantiate(original, parent);
 
-        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Cloner.Instantiate(original, parent, false);
+        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => (T)Cloner.Instantiate(original, parent);
 
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => (T)Cloner.Instantiate(original, parent, worldPositionStays);
-
-        public static void Destroy(Object obj) => Destroy(obj, 0f);
-
-        public static void Destroy(Object obj, float t)
+        public static void Destroy(Object obj)
         {
             if (!IsNull(obj))
             {
-                PlayerLoop.ScheduleDestroy(obj, t);
-            }
-        }
-
-        public static void DestroyImmediate(Object obj)
-        {
-            if (!IsNull(obj))
-            {
-                obj.DestroyNow();
+                PlayerLoop.ScheduleDestroy(obj);
             }
         }
 
@@ -60,11 +48,8 @@ namespace UnityEngine
 
         public static void DontDestroyOnLoad(Object target)
         {
-            GameObject go = target as GameObject ?? (target as Component)?.gameObject;
-            if (go != null && go.sceneData != null)
-            {
-                go.transform.root.gameObject.SetScene(SceneManager.DontDestroyScene);
-            }
+            GameObject go = target as GameObject ?? ((Component)target).gameObject;
+            go.transform.root.gameObject.SetScene(SceneManager.DontDestroyScene);
         }
 
         public static T FindObjectOfType<T>() where T : Object => (T)FindAll(typeof(T)).FirstOrDefault();
@@ -73,10 +58,6 @@ namespace UnityEngine
 
         static IEnumerable<Object> FindAll(Type type)
         {
-            if (typeof(ScriptableObject).IsAssignableFrom(type))
-            {
-                return PlayerLoop.scriptableObjects.Concat(Resources.Loaded).Where(o => !o.isDestroyed && type.IsInstanceOfType(o)).ToList();
-            }
             List<GameObject> active = PlayerLoop.gameObjects.Where(g => !g.isDestroyed && g.activeInHierarchy).ToList();
             if (type == typeof(GameObject))
             {
@@ -103,14 +84,6 @@ namespace UnityEngine
         {
         }
 
-        public GameObject(string name, params Type[] components) : this(name)
-        {
-            foreach (Type t in components)
-            {
-                AddComponent(t);
-            }
-        }
-
         internal GameObject(string name, bool live)
         {
             this.name = name;
@@ -124,7 +97,6 @@ namespace UnityEngine
 
         public GameObject gameObject => this;
         public Transform transform => (Transform)components[0];
-        public Scene scene => new Scene(sceneData);
         public bool activeSelf => active;
         public bool activeInHierarchy => active && !isDestroyed && (transform.parent is null || transform.parent.gameObject.activeInHierarchy);
         internal bool IsLive => sceneData != null && !isDestroyed;
@@ -196,12 +168,7 @@ namespace UnityEngine
             }
             if (type == typeof(RectTransform))
             {
-                if (!(transform is RectTransform))
-                {
-                    RectTransform rt = new RectTransform { gameObject = this };
-                    transform.MoveTo(rt);
-                    components[0] = rt;
-                }
+                components[0] = new RectTransform { gameObject = this };
                 return transform;
             }
             Component c = (Component)Activator.CreateInstance(type, true);
@@ -254,7 +221,7 @@ namespace UnityEngine
         {
             for (Transform t = transform; t != null; t = t.parent)
             {
-                if (t.gameObject.activeInHierarchy && t.gameObject.GetComponent<T>() is T c && c != null)
+                if (t.GetComponent<T>() is T c && c != null)
                 {
                     return c;
                 }
@@ -338,11 +305,6 @@ namespace UnityEngine
 
         internal override void DestroyNow()
         {
-            if (this is Transform)
-            {
-                Debug.LogError("Destroying the Transform component is not permitted; destroy the GameObject instead.");
-                return;
-            }
             if (this is MonoBehaviour mb && go.IsLive)
             {
                 mb.SendDestroy();
@@ -366,7 +328,7 @@ namespace UnityEngine
                     return;
                 }
                 enabledValue = value;
-                if (this is MonoBehaviour mb && go != null && go.IsLive && go.activeInHierarchy && mb.awoken)
+                if (this is MonoBehaviour mb && go.IsLive && go.activeInHierarchy && mb.awoken)
                 {
                     if (value)
                     {
@@ -379,7 +341,5 @@ namespace UnityEngine
                 }
             }
         }
-
-        public bool isActiveAndEnabled => this is MonoBehaviour mb ? mb.enabledState : enabledValue && go.activeInHierarchy;
     }
 }

@@ -3,12 +3,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum ForceMode2D
-    {
-        Force,
-        Impulse
-    }
-
     public enum RigidbodyConstraints
     {
         None = 0,
@@ -18,11 +12,6 @@ namespace UnityEngine
     public struct LayerMask
     {
         static readonly List<string> names = new List<string> { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "" };
-
-        public int value;
-
-        public static implicit operator int(LayerMask mask) => mask.value;
-        public static implicit operator LayerMask(int value) => new LayerMask { value = value };
 
         public static int NameToLayer(string layerName)
         {
@@ -59,13 +48,7 @@ namespace UnityEngine
 
         public Vector2 position { get => transform.position; set => transform.position = new Vector3(value.x, value.y, transform.position.z); }
 
-        public float rotation
-        {
-            get => transform.eulerAngles.z;
-            set => transform.rotation = Quaternion.Euler(0f, 0f, value);
-        }
-
-        public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force) => velocity += mode == ForceMode2D.Force ? force * (Time.fixedDeltaTime / mass) : force / mass;
+        public void AddForce(Vector2 force) => velocity += force * (Time.fixedDeltaTime / mass);
     }
 
     public class Collider : Component
@@ -121,12 +104,10 @@ namespace UnityEngine
     public struct ContactPoint
     {
         public Vector3 point { get; set; }
-        public Vector3 normal { get; set; }
     }
 
     public struct ContactPoint2D
     {
-        public Vector2 point { get; set; }
         public Vector2 normal { get; set; }
     }
 
@@ -135,7 +116,6 @@ namespace UnityEngine
         public Collider collider { get; set; }
         public ContactPoint[] contacts { get; set; } = new ContactPoint[0];
         public GameObject gameObject => collider.gameObject;
-        public Transform transform => collider.transform;
     }
 
     public class Collision2D

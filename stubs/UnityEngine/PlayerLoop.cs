@@ -16,7 +16,7 @@ namespace UnityEngine
         internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
         internal static readonly List<Invocation> invokes = new List<Invocation>();
-        static readonly List<(Object obj, float time)> destroys = new List<(Object, float)>();
+        static readonly List<Object> destroys = new List<Object>();
 
         internal static float time, unscaledTime, fixedTime;
         internal static int frameCount;
@@ -45,15 +45,13 @@ namespace UnityEngine
             {
                 fixedTime += Time.fixedDeltaTime;
                 Each("FixedUpdate");
-                ResumeCoroutines(Coroutine.Phase.Fixed);
             }
             inFixedUpdate = false;
             Each("Update");
-            ResumeCoroutines(Coroutine.Phase.Frame);
+            ResumeCoroutines();
             RunInvokes();
             OnTweenUpdate?.Invoke();
             Each("LateUpdate");
-            ResumeCoroutines(Coroutine.Phase.EndOfFrame);
             RunDestroys();
         }
 
@@ -121,11 +119,11 @@ namespace UnityEngine
             }
         }
 
-        static void ResumeCoroutines(Coroutine.Phase phase)
+        static void ResumeCoroutines()
         {
             foreach (Coroutine c in coroutines.ToArray())
             {
-                if (!c.done && c.Ready(phase))
+                if (!c.done && c.Ready())
                 {
                     c.Advance();
                 }
@@ -144,16 +142,16 @@ namespace UnityEngine
             }
         }
 
-        internal static void ScheduleDestroy(Object obj, float delay) => destroys.Add((obj, time + delay));
+        internal static void ScheduleDestroy(Object obj) => destroys.Add(obj);
 
         static void RunDestroys()
         {
-            foreach ((Object obj, float t) d in destroys.Where(d => d.time <= time).ToArray())
+            foreach (Object obj in destroys.ToArray())
             {
-                destroys.Remove(d);
-                if (!d.obj.isDestroyed)
+                destroys.Remove(obj);
+                if (!obj.isDestroyed)
                 {
-                    d.obj.DestroyNow();
+                    obj.DestroyNow();
                 }
             }
         }
@@ -170,14 +168,11 @@ namespace UnityEngine
 
     public static class Time
     {
-        static float scale = 1f;
-
-        public static float timeScale { get => scale; set => scale = value; }
+        public static float timeScale { get; set; } = 1f;
         public static float fixedDeltaTime { get; set; } = PlayerLoop.StepSeconds;
-        public static float deltaTime => PlayerLoop.inFixedUpdate ? fixedDeltaTime : PlayerLoop.StepSeconds * scale;
+        public static float deltaTime => PlayerLoop.inFixedUpdate ? fixedDeltaTime : PlayerLoop.StepSeconds * timeScale;
         public static float unscaledDeltaTime => PlayerLoop.StepSeconds;
         public static float time => PlayerLoop.inFixedUpdate ? PlayerLoop.fixedTime : PlayerLoop.time;
-        public static float unscaledTime => PlayerLoop.unscaledTime;
         public static float realtimeSinceStartup => PlayerLoop.unscaledTime;
         public static int frameCount => PlayerLoop.frameCount;
     }
@@ -194,14 +189,6 @@ namespace UnityEngine
         {
             this.seconds = seconds;
         }
-    }
-
-    public sealed class WaitForEndOfFrame : YieldInstruction
-    {
-    }
-
-    public sealed class WaitForFixedUpdate : YieldInstruction
-    {
     }
 
     public abstract class CustomYieldInstruction : IEnumerator
@@ -238,30 +225,6 @@ namespace UnityEngine
         }
     }
 
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-
-        public WaitUntil(Func<bool> predicate)
-        {
-            this.predicate = predicate;
-        }
-
-        public override bool keepWaiting => !predicate();
-    }
-
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-
-        public WaitWhile(Func<bool> predicate)
-        {
-            this.predicate = predicate;
-        }
-
-        public override bool keepWaiting => predicate();
-    }
-
     public class AsyncOperation : YieldInstruction
     {
         public bool isDone { get; private set; }
@@ -271,13 +234,6 @@ namespace UnityEngine
 
     public sealed class Coroutine : YieldInstruction
     {
-        internal enum Phase
-        {
-            Frame,
-            Fixed,
-            EndOfFrame
-        }
-
         internal readonly MonoBehaviour owner;
         internal bool done;
         readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
@@ -293,22 +249,16 @@ namespace UnityEngine
 
         internal void Stop() => done = true;
 
-        internal bool Ready(Phase phase)
+        internal bool Ready()
         {
             switch (waitFor)
             {
-                case WaitForEndOfFrame _:
-                    return phase == Phase.EndOfFrame;
-                case WaitForFixedUpdate _:
-                    return phase == Phase.Fixed;
                 case WaitForSeconds _:
-                    return phase == Phase.Frame && Time.frameCount > waitFrame && Time.time >= waitUntil - 1e-5f;
+                    return Time.frameCount > waitFrame && Time.time >= waitUntil - 1e-5f;
                 case AsyncOperation op:
-                    return phase == Phase.Frame && op.isDone;
-                case Coroutine other:
-                    return phase == Phase.Frame && other.done;
+                    return op.isDone;
                 default:
-                    return phase == Phase.Frame && Time.frameCount > waitFrame;
+                    return Time.frameCount > waitFrame;
             }
         }
 

@@ -53,10 +53,9 @@ namespace UnityEngine
 
     public class Renderer : Component
     {
-        [field: SerializeField] public bool enabled { get; set; } = true;
         [field: SerializeField] public Material sharedMaterial { get; set; }
         public Material material { get => sharedMaterial; set => sharedMaterial = value; }
-        public bool isVisible => enabled && gameObject.activeInHierarchy && Array.Exists(Object.FindObjectsOfType<Camera>(), c => c.enabled && c.Sees(transform.position));
+        public bool isVisible => gameObject.activeInHierarchy && Array.Exists(Object.FindObjectsOfType<Camera>(), c => c.enabled && c.Sees(transform.position));
     }
 
     public class MeshRenderer : Renderer
@@ -109,7 +108,6 @@ namespace UnityEngine
     {
         [field: SerializeField] public bool orthographic { get; set; }
         [field: SerializeField] public float orthographicSize { get; set; } = 5f;
-        [field: SerializeField] public float fieldOfView { get; set; } = 60f;
 
         public static Camera main
         {
@@ -133,22 +131,14 @@ namespace UnityEngine
         internal bool Sees(Vector3 point)
         {
             Vector3 p = transform.InverseTransformPoint(point);
-            float h = orthographic ? orthographicSize : p.z * Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
-            return (orthographic || p.z > 0f) && Mathf.Abs(p.y) <= h && Mathf.Abs(p.x) <= h * aspect;
+            return Mathf.Abs(p.y) <= orthographicSize && Mathf.Abs(p.x) <= orthographicSize * aspect;
         }
 
         public Ray ScreenPointToRay(Vector3 position)
         {
-            Vector3 local;
-            if (orthographic)
-            {
-                float h = orthographicSize, w = h * aspect;
-                local = new Vector3((position.x / Screen.width * 2f - 1f) * w, (position.y / Screen.height * 2f - 1f) * h, 0f);
-                return new Ray(transform.TransformPoint(local), transform.forward);
-            }
-            float tan = Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
-            local = new Vector3((position.x / Screen.width * 2f - 1f) * tan * aspect, (position.y / Screen.height * 2f - 1f) * tan, 1f);
-            return new Ray(transform.position, transform.TransformDirection(local));
+            float h = orthographicSize;
+            Vector3 local = new Vector3((position.x / Screen.width * 2f - 1f) * h * aspect, (position.y / Screen.height * 2f - 1f) * h, 0f);
+            return new Ray(transform.TransformPoint(local), transform.forward);
         }
     }
 
@@ -240,11 +230,5 @@ namespace UnityEngine
         }
 
         public void Pause() => isPlaying = false;
-
-        public void Stop()
-        {
-            isPlaying = false;
-            time = 0f;
-        }
     }
 }

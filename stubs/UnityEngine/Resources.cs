@@ -6,7 +6,6 @@ using System.Linq;
 using System.Reflection;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using Newtonsoft.Json.Serialization;
 
 namespace UnityEngine
 {
@@ -17,34 +16,21 @@ namespace UnityEngine
 
         static string Root => Path.Combine(AppContext.BaseDirectory, "Resources");
 
-        internal static IEnumerable<ScriptableObject> Loaded => cache.Values.OfType<ScriptableObject>();
-
         public static Object Load(string path) => Load(path, typeof(Object));
 
         public static T Load<T>(string path) where T : Object => (T)Load(path, typeof(T));
 
-        public static Object Load(string path, Type type)
+        static Object Load(string path, Type type)
         {
             Object asset = LoadAsset(path);
             return asset == null ? Placeholder(path, type) : Match(asset, type);
         }
 
-        public static AsyncOperation UnloadUnusedAssets()
-        {
-            cache.Clear();
-            AsyncOperation op = new AsyncOperation();
-            op.Complete();
-            return op;
-        }
+        public static void UnloadUnusedAssets() => cache.Clear();
 
         public static T[] LoadAll<T>(string path) where T : Object
         {
-            string dir = Path.Combine(Root, path);
-            if (!Directory.Exists(dir))
-            {
-                return new T[0];
-            }
-            return Directory.GetFiles(dir, "*.json", SearchOption.AllDirectories).OrderBy(f => f, StringComparer.Ordinal)
+            return Directory.GetFiles(Path.Combine(Root, path), "*.json", SearchOption.AllDirectories).OrderBy(f => f, StringComparer.Ordinal)
                 .Select(f => Path.GetRelativePath(Root, f).Replace('\\', '/'))
                 .Select(f => Match(LoadAsset(f.Substring(0, f.Length - 5)), typeof(T))).OfType<T>().ToArray();
         }
@@ -60,10 +46,6 @@ namespace UnityEngine
 
         static Object Placeholder(string path, Type type)
         {
-            if (type == typeof(Object) || typeof(GameObject).IsAssignableFrom(type) || typeof(Component).IsAssignableFrom(type) || typeof(ScriptableObject).IsAssignableFrom(type))
-            {
-                return null;
-            }
             string key = type.FullName + ":" + path;
             if (!cache.TryGetValue(key, out Object art))
             {
@@ -87,12 +69,7 @@ namespace UnityEngine
             JObject json = JObject.Parse(File.ReadAllText(file));
             if (json["components"] == null && json["children"] == null)
             {
-                Type type = FindType((string)json["type"]);
-                if (type == null)
-                {
-                    return null;
-                }
-                ScriptableObject so = ScriptableObject.Create(type);
+                ScriptableObject so = ScriptableObject.Create(FindType((string)json["type"]));
                 so.name = Path.GetFileName(path);
                 cache[path] = so;
                 Populate(so, json["fields"], null);
@@ -118,10 +95,6 @@ namespace UnityEngine
             foreach (JToken entry in json["components"] ?? new JArray())
             {
                 Type type = FindType((string)entry["type"]);
-                if (type == null)
-                {
-                    continue;
-                }
                 Component c = type == typeof(Transform) ? go.transform : go.components.FirstOrDefault(x => x.GetType() == type && !used.Contains(x)) ?? go.AddComponent(type);
                 used.Add(c);
                 entries.Add((c, entry["fields"]));
@@ -138,46 +111,20 @@ namespace UnityEngine
             if (fields is JObject obj)
             {
                 JsonSerializer serializer = JsonSerializer.Create(Serialization.Settings(true, new ReferenceConverter(root)));
-                JsonObjectContract contract = (JsonObjectContract)serializer.ContractResolver.ResolveContract(target.GetType());
-                foreach (JProperty p in obj.Properties().Where(p => contract.Properties.GetClosestMatchProperty(p.Name) == null))
-                {
-                    Debug.LogWarning("Resources: " + target.GetType().FullName + " has no serialized field '" + p.Name + "'");
-                }
                 serializer.Populate(obj.CreateReader(), target);
                 Serialization.Normalize(target);
             }
         }
 
-        internal static Type FindType(string name)
+        static Type FindType(string name)
         {
-            if (name == null)
-            {
-                return null;
-            }
             if (!types.TryGetValue(name, out Type type))
             {
-                type = Search(name);
-                if (type == null)
-                {
-                    try
-                    {
-                        Assembly.Load("Assembly-CSharp");
-                    }
-                    catch (IOException)
-                    {
-                    }
-                    type = Search(name);
-                }
-                types[name] = type;
-            }
-            if (type == null)
-            {
-                Debug.LogError("Resources: unknown type '" + name + "'");
+                Assembly.Load("Assembly-CSharp");
+                type = types[name] = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(name)).First(t => t != null);
             }
             return type;
         }
-
-        static Type Search(string name) => AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(name)).FirstOrDefault(t => t != null);
 
         class ReferenceConverter : JsonConverter
         {
@@ -195,20 +142,11 @@ namespace UnityEngine
             public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer)
             {
                 string path = (string)JToken.Load(reader);
-                if (string.IsNullOrEmpty(path))
-                {
-                    return null;
-                }
                 if (!path.StartsWith("."))
                 {
                     return Load(path, objectType);
                 }
                 Transform t = path == "." ? root.transform : root.transform.Find(path.Substring(2));
-                if (t == null)
-                {
-                    Debug.LogError("Resources: no '" + path + "' in prefab '" + root.name + "'");
-                    return null;
-                }
                 return objectType == typeof(GameObject) ? t.gameObject : Match(t.gameObject, objectType);
             }
 

@@ -20,24 +20,15 @@ namespace UnityEngine.SceneManagement
 
     public struct Scene
     {
-        readonly SceneData data;
+        internal readonly SceneData data;
 
         internal Scene(SceneData data)
         {
             this.data = data;
         }
 
-        internal SceneData Data => data;
         public string name => data?.name;
         public bool isLoaded => data != null && data.isLoaded;
-
-        public bool IsValid() => data != null;
-
-        public GameObject[] GetRootGameObjects()
-        {
-            SceneData d = data;
-            return PlayerLoop.gameObjects.Where(g => g.sceneData == d && g.transform.parent == null).ToArray();
-        }
     }
 
     public static class SceneManager
@@ -49,7 +40,6 @@ namespace UnityEngine.SceneManagement
         internal static readonly SceneData DontDestroyScene = new SceneData { name = "DontDestroyOnLoad", isLoaded = true };
 
         public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
-        public static event UnityAction<Scene> sceneUnloaded;
 
         public static void RegisterBuilder(string sceneName, Action builder) => builders[sceneName] = builder;
 
@@ -68,43 +58,21 @@ namespace UnityEngine.SceneManagement
             }
         }
 
-        public static Scene GetActiveScene() => new Scene(Active);
-
-        public static bool SetActiveScene(Scene scene)
-        {
-            if (!scene.isLoaded)
-            {
-                return false;
-            }
-            active = scene.Data;
-            return true;
-        }
+        public static void SetActiveScene(Scene scene) => active = scene.data;
 
         public static Scene GetSceneByName(string name) => new Scene(scenes.FirstOrDefault(s => s.name == name));
 
         public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode = LoadSceneMode.Single)
         {
-            if (!builders.ContainsKey(sceneName))
-            {
-                Debug.LogError("Scene '" + sceneName + "' couldn't be loaded because it has not been added to the build settings or the AssetBundle has not been loaded.");
-                return null;
-            }
             AsyncOperation op = new AsyncOperation();
             pending.Add((sceneName, mode, null, op));
             return op;
         }
 
-        public static AsyncOperation UnloadSceneAsync(string sceneName) => UnloadSceneAsync(GetSceneByName(sceneName));
-
-        public static AsyncOperation UnloadSceneAsync(Scene scene)
+        public static AsyncOperation UnloadSceneAsync(string sceneName)
         {
-            if (!scene.isLoaded)
-            {
-                Debug.LogError("Scene to unload is invalid");
-                return null;
-            }
             AsyncOperation op = new AsyncOperation();
-            pending.Add((null, LoadSceneMode.Additive, scene.Data, op));
+            pending.Add((null, LoadSceneMode.Additive, GetSceneByName(sceneName).data, op));
             return op;
         }
 
@@ -137,14 +105,8 @@ namespace UnityEngine.SceneManagement
             SceneData data = new SceneData { name = name };
             scenes.Add(data);
             loading = data;
-            try
-            {
-                builders[name]();
-            }
-            finally
-            {
-                loading = null;
-            }
+            builders[name]();
+            loading = null;
             data.isLoaded = true;
             if (mode == LoadSceneMode.Single)
             {
@@ -155,11 +117,7 @@ namespace UnityEngine.SceneManagement
 
         static void Unload(SceneData data)
         {
-            if (!data.isLoaded)
-            {
-                return;
-            }
-            foreach (GameObject root in new Scene(data).GetRootGameObjects())
+            foreach (GameObject root in PlayerLoop.gameObjects.Where(g => g.sceneData == data && g.transform.parent == null).ToArray())
             {
                 root.DestroyNow();
             }
@@ -169,7 +127,6 @@ namespace UnityEngine.SceneManagement
             {
                 active = scenes.FirstOrDefault();
             }
-            sceneUnloaded?.Invoke(new Scene(data));
         }
 
         internal static void ResetScenes()

@@ -152,22 +152,14 @@ namespace UnityEngine
     {
         static readonly JsonSerializerSettings settings = Serialization.Settings(false, null);
 
-        public static string ToJson(object obj) => ToJson(obj, false);
+        public static string ToJson(object obj) => JsonConvert.SerializeObject(obj, settings);
 
-        public static string ToJson(object obj, bool prettyPrint) => obj == null ? "" : JsonConvert.SerializeObject(obj, prettyPrint ? Formatting.Indented : Formatting.None, settings);
-
-        public static T FromJson<T>(string json) => (T)FromJson(json, typeof(T));
-
-        public static object FromJson(string json, Type type)
+        public static T FromJson<T>(string json)
         {
-            if (string.IsNullOrEmpty(json))
-            {
-                return null;
-            }
-            object obj = Activator.CreateInstance(type, true);
+            object obj = Activator.CreateInstance(typeof(T), true);
             JsonConvert.PopulateObject(json, obj, settings);
             Serialization.Normalize(obj);
-            return obj;
+            return (T)obj;
         }
 
         public static void FromJsonOverwrite(string json, object objectToOverwrite) => JsonConvert.PopulateObject(json, objectToOverwrite, settings);

@@ -4,12 +4,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum Space
-    {
-        World,
-        Self
-    }
-
     public class Transform : Component, IEnumerable
     {
         internal readonly List<Transform> children = new List<Transform>();
@@ -36,10 +30,8 @@ namespace UnityEngine
         }
 
         public Vector3 lossyScale => parentTransform == null ? localScale : Vector3.Scale(parentTransform.lossyScale, localScale);
-        public Vector3 eulerAngles => rotation.eulerAngles;
         public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
         public Vector3 right => rotation * Vector3.right;
-        public Vector3 up => rotation * Vector3.up;
         public Vector3 forward => rotation * Vector3.forward;
 
         public Vector3 TransformPoint(Vector3 p)
@@ -52,12 +44,8 @@ namespace UnityEngine
         {
             Vector3 local = parentTransform == null ? p : parentTransform.InverseTransformPoint(p);
             Vector3 v = Quaternion.Inverse(localRotation) * (local - localPosition);
-            return new Vector3(Div(v.x, localScale.x), Div(v.y, localScale.y), Div(v.z, localScale.z));
+            return new Vector3(v.x / localScale.x, v.y / localScale.y, v.z / localScale.z);
         }
-
-        static float Div(float a, float b) => b == 0f ? 0f : a / b;
-
-        public Vector3 TransformDirection(Vector3 d) => rotation * d;
 
         public void SetParent(Transform p) => SetParent(p, true);
 
@@ -66,58 +54,24 @@ namespace UnityEngine
             Vector3 pos = position;
             Quaternion rot = rotation;
             Vector3 scale = lossyScale;
-            bool wasActive = gameObject.activeInHierarchy;
             parentTransform?.children.Remove(this);
             parentTransform = p;
-            if (p != null)
-            {
-                p.children.Add(this);
-                if (p.gameObject.sceneData != null && gameObject.sceneData != null)
-                {
-                    gameObject.SetScene(p.gameObject.sceneData);
-                }
-            }
+            p?.children.Add(this);
             if (worldPositionStays)
             {
                 position = pos;
                 rotation = rot;
                 Vector3 ps = p == null ? Vector3.one : p.lossyScale;
-                localScale = new Vector3(Div(scale.x, ps.x), Div(scale.y, ps.y), Div(scale.z, ps.z));
+                localScale = new Vector3(scale.x / ps.x, scale.y / ps.y, scale.z / ps.z);
             }
-            if (gameObject.IsLive && wasActive != gameObject.activeInHierarchy)
-            {
-                gameObject.PropagateActive(!wasActive);
-            }
-        }
-
-        internal void MoveTo(Transform other)
-        {
-            other.localPosition = localPosition;
-            other.localRotation = localRotation;
-            other.localScale = localScale;
-            other.parentTransform = parentTransform;
-            if (parentTransform != null)
-            {
-                parentTransform.children[parentTransform.children.IndexOf(this)] = other;
-            }
-            foreach (Transform child in children)
-            {
-                child.parentTransform = other;
-                other.children.Add(child);
-            }
-            children.Clear();
-            isDestroyed = true;
         }
 
         public int GetSiblingIndex() => parentTransform == null ? 0 : parentTransform.children.IndexOf(this);
 
         public void SetSiblingIndex(int index)
         {
-            if (parentTransform != null)
-            {
-                parentTransform.children.Remove(this);
-                parentTransform.children.Insert(Mathf.Clamp(index, 0, parentTransform.children.Count), this);
-            }
+            parentTransform.children.Remove(this);
+            parentTransform.children.Insert(Mathf.Clamp(index, 0, parentTransform.children.Count), this);
         }
 
         public Transform Find(string path)
@@ -134,19 +88,9 @@ namespace UnityEngine
             return t;
         }
 
-        public void Translate(Vector3 translation, Space relativeTo = Space.Self) => position += relativeTo == Space.Self ? TransformDirection(translation) : translation;
+        public void Translate(Vector3 translation) => position += rotation * translation;
 
-        public void Rotate(Vector3 axis, float angle, Space relativeTo = Space.Self)
-        {
-            if (relativeTo == Space.Self)
-            {
-                localRotation *= Quaternion.AngleAxis(angle, axis);
-            }
-            else
-            {
-                rotation = Quaternion.AngleAxis(angle, axis) * rotation;
-            }
-        }
+        public void Rotate(Vector3 axis, float angle) => localRotation *= Quaternion.AngleAxis(angle, axis);
 
         public void LookAt(Vector3 worldPosition) => rotation = Quaternion.LookRotation(worldPosition - position, Vector3.up);
 
@@ -155,9 +99,6 @@ namespace UnityEngine
 
     public sealed class RectTransform : Transform
     {
-        public Vector2 anchorMin { get; set; } = new Vector2(0.5f, 0.5f);
-        public Vector2 anchorMax { get; set; } = new Vector2(0.5f, 0.5f);
-        public Vector2 pivot { get; set; } = new Vector2(0.5f, 0.5f);
         public Vector2 sizeDelta { get; set; } = new Vector2(100f, 100f);
 
         public Vector2 anchoredPosition
@@ -166,6 +107,6 @@ namespace UnityEngine
             set => localPosition = new Vector3(value.x, value.y, localPosition.z);
         }
 
-        public Rect rect => new Rect(-pivot.x * sizeDelta.x, -pivot.y * sizeDelta.y, sizeDelta.x, sizeDelta.y);
+        public Rect rect => new Rect(-0.5f * sizeDelta.x, -0.5f * sizeDelta.y, sizeDelta.x, sizeDelta.y);
     }
 }

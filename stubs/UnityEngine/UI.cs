@@ -78,25 +78,7 @@ namespace UnityEngine.UI
 
     public class Slider : Selectable
     {
-        public class SliderEvent : UnityEvent<float>
-        {
-        }
-
-        [SerializeField] private float m_Value;
-        [field: SerializeField] public SliderEvent onValueChanged { get; set; } = new SliderEvent();
-
-        public float value
-        {
-            get => m_Value;
-            set
-            {
-                if (m_Value != value)
-                {
-                    m_Value = value;
-                    onValueChanged.Invoke(value);
-                }
-            }
-        }
+        [field: SerializeField] public float value { get; set; }
     }
 
     public class InputField : Selectable

@@ -20,15 +20,13 @@ namespace Vectrosity
 
         public void MakeSpline(Vector3[] splinePoints, int segments, bool loop)
         {
-            int n = splinePoints.Length;
-            int sections = loop ? n : n - 1;
+            int sections = splinePoints.Length - 1;
             points3.Clear();
             for (int i = 0; i <= segments; i++)
             {
                 float u = (float)i * sections / segments;
                 int k = Mathf.Min((int)u, sections - 1);
-                points3.Add(CatmullRom(Point(splinePoints, k - 1, loop), Point(splinePoints, k, loop),
-                    Point(splinePoints, k + 1, loop), Point(splinePoints, k + 2, loop), u - k));
+                points3.Add(CatmullRom(Point(splinePoints, k - 1), Point(splinePoints, k), Point(splinePoints, k + 1), Point(splinePoints, k + 2), u - k));
             }
         }
 
@@ -60,11 +58,7 @@ namespace Vectrosity
         {
         }
 
-        private static Vector3 Point(Vector3[] points, int index, bool loop)
-        {
-            int n = points.Length;
-            return loop ? points[(index % n + n) % n] : points[Mathf.Clamp(index, 0, n - 1)];
-        }
+        private static Vector3 Point(Vector3[] points, int index) => points[Mathf.Clamp(index, 0, points.Length - 1)];
 
         private static Vector3 CatmullRom(Vector3 p0, Vector3 p1, Vector3 p2, Vector3 p3, float t)
         {
