@@ -101,8 +101,6 @@ namespace UnityEngine
             }
             return q;
         }
-
-        public override string ToString() => "(" + Vector2.F(x) + ", " + Vector2.F(y) + ", " + Vector2.F(z) + ", " + Vector2.F(w) + ")";
     }
 
     public static class Mathf
@@ -145,8 +143,6 @@ namespace UnityEngine
         }
 
         public static Color white => new Color(1f, 1f, 1f);
-
-        public override string ToString() => "RGBA(" + r.ToString("F3") + ", " + g.ToString("F3") + ", " + b.ToString("F3") + ", " + a.ToString("F3") + ")";
     }
 
     [Serializable]
@@ -192,12 +188,7 @@ namespace UnityEngine
 
         static Random()
         {
-            InitState(Environment.TickCount);
-        }
-
-        public static void InitState(int seed)
-        {
-            s0 = (uint)seed;
+            s0 = (uint)Environment.TickCount;
             s1 = s0 * 1812433253u + 1u;
             s2 = s1 * 1812433253u + 1u;
             s3 = s2 * 1812433253u + 1u;

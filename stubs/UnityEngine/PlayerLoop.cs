@@ -22,7 +22,7 @@ namespace UnityEngine
         internal static int frameCount;
         internal static bool inFixedUpdate;
 
-        public static event Action OnTweenUpdate;
+        internal static event Action OnTweenUpdate;
 
         public static bool HasQuit { get; internal set; }
 
@@ -191,37 +191,21 @@ namespace UnityEngine
         }
     }
 
-    public abstract class CustomYieldInstruction : IEnumerator
+    public sealed class WaitForSecondsRealtime : IEnumerator
     {
-        public abstract bool keepWaiting { get; }
-        public object Current => null;
-        public bool MoveNext() => keepWaiting;
-        public virtual void Reset()
-        {
-        }
-    }
-
-    public class WaitForSecondsRealtime : CustomYieldInstruction
-    {
-        float until = -1f;
-
-        public float waitTime { get; set; }
+        readonly float until;
 
         public WaitForSecondsRealtime(float time)
         {
-            waitTime = time;
+            until = Time.realtimeSinceStartup + time;
         }
 
-        public override bool keepWaiting
+        public object Current => null;
+
+        public bool MoveNext() => Time.realtimeSinceStartup < until - 1e-5f;
+
+        public void Reset()
         {
-            get
-            {
-                if (until < 0f)
-                {
-                    until = Time.realtimeSinceStartup + waitTime;
-                }
-                return Time.realtimeSinceStartup < until - 1e-5f;
-            }
         }
     }
 

@@ -145,7 +145,6 @@ namespace UnityEngine
     public class ParticleSystem : Component
     {
         [SerializeField] private bool looping = true;
-        [SerializeField] private bool playOnAwake = true;
         [SerializeField] private float duration = 5f;
         [SerializeField] private float startLifetime = 5f;
         [SerializeField] private Color startColor = Color.white;
@@ -155,14 +154,6 @@ namespace UnityEngine
         public MainModule main => new MainModule(this);
 
         internal override void Activated()
-        {
-            if (playOnAwake)
-            {
-                Play();
-            }
-        }
-
-        public void Play(bool withChildren = true)
         {
             playing = true;
             playedAt = Time.time;

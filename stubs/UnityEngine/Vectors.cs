@@ -1,6 +1,5 @@
 // Stand-in for UnityEngine (Unity's engine API): vector value types with real maths.
 using System;
-using System.Globalization;
 
 namespace UnityEngine
 {
@@ -39,10 +38,6 @@ namespace UnityEngine
         public static Vector2 operator /(Vector2 a, float d) => new Vector2(a.x / d, a.y / d);
         public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
         public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0f);
-
-        public override string ToString() => "(" + F(x) + ", " + F(y) + ")";
-
-        internal static string F(float v) => v.ToString("F2", CultureInfo.InvariantCulture);
     }
 
     [Serializable]
@@ -88,6 +83,5 @@ namespace UnityEngine
 
         public override bool Equals(object other) => other is Vector3 v && x.Equals(v.x) && y.Equals(v.y) && z.Equals(v.z);
         public override int GetHashCode() => HashCode.Combine(x, y, z);
-        public override string ToString() => "(" + Vector2.F(x) + ", " + Vector2.F(y) + ", " + Vector2.F(z) + ")";
     }
 }
