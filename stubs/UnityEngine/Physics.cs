@@ -15,7 +15,7 @@ namespace UnityEngine
 
         public static int NameToLayer(string layerName)
         {
-            if (!names.Contains(layerName) && names.Count < 32)
+            if (!names.Contains(layerName))
             {
                 names.Add(layerName);
             }
