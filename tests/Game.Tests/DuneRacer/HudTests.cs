@@ -1,5 +1,7 @@
 using CalsaLio.API;
+using CalsaLio.GameplayUI.Continue;
 using H.Games.DuneRacer.Customizing;
+using H.Games.DuneRacer.Gameplay.Player;
 using UnityEngine;
 using Xunit;
 
@@ -53,6 +55,14 @@ namespace Game.Tests.DuneRacer
 
             Assert.True(Race.Find<GameCustomizing>().AlwaysContinue);
             Assert.False(Race.Scene("Background").gameObject.activeSelf);
+
+            for (int death = 0; death < 2; death++)
+            {
+                Race.Enter(Race.Player, Race.Scene("Lava"));
+                PlayerLoop.Run(1f);
+                Assert.Null(Race.Find<ContinueButton>());
+                Assert.Equal(100f, Race.Find<PlayerHealthController>().Health);
+            }
         }
     }
 }

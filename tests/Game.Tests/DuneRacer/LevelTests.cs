@@ -4,6 +4,7 @@ using CalsaLio.Score;
 using H.Games.DuneRacer.Gameplay.Player;
 using H.Games.DuneRacer.Paths;
 using H.Games.DuneRacer.Saves;
+using H.Games.DuneRacer.Utilities;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -26,9 +27,9 @@ namespace Game.Tests.DuneRacer
         }
 
         [Fact]
-        public void WinningTheRaceShowsTheResultsAndGoesToTheNextLevel()
+        public void WinningTheRaceShowsTheResultsAndGoesToTheNextLevelLaidAfresh()
         {
-            Race.Boot();
+            Race.BootWithStoredLoop();
             Finish(20f);
 
             Assert.Equal("Great!", Text("UI/Result/Title").text);
@@ -42,12 +43,15 @@ namespace Game.Tests.DuneRacer
             Assert.Equal(1, Fixture.Get<IScoreModel>().BestScore);
             Assert.True(Race.Scene("Path/StartActivator").position.x > Race.Player.position.x);
             Assert.False(Shown("Next"));
+
+            Race.Boot(true);
+            Assert.Equal(LayersManager.Path, Race.LayerAt(44.5f));
         }
 
         [Fact]
-        public void LosingTheRaceOffersARestartThenASkipThroughARewardedAd()
+        public void LosingTheRaceOffersARestartThatReplaysTheLevelThenASkipThroughARewardedAd()
         {
-            Race.Boot();
+            Race.BootWithStoredLoop();
             Finish(0f);
 
             Assert.Equal("So close!", Text("UI/Result/Title").text);
@@ -55,7 +59,8 @@ namespace Game.Tests.DuneRacer
             Assert.False(Shown("Skip"));
             Fixture.Click(Race.Scene("UI/Result/Restart").GetComponent<Button>());
             Assert.Equal(0, Race.Save.Level);
-            Assert.NotEmpty(Race.Save.StoredPath);
+            Race.Boot(true);
+            Assert.Equal(LayersManager.PathBehind, Race.LayerAt(44.5f));
 
             Finish(0f);
             Assert.True(Shown("Skip"));

@@ -16,6 +16,15 @@ namespace Game.Tests.DuneRacer
             PlayerLoop.Run(1f);
         }
 
+        public static void BootWithStoredLoop()
+        {
+            Boot();
+            HApi.Gameplay.SetCustomSave(new GameSave { StoredPath = { new StoredPartData { PartType = StoredPartData.PartTypeEnum.Loop } } });
+            Boot(true);
+        }
+
+        public static int LayerAt(float x) => Find<PathController>().GetSegmentFor(x).gameObject.layer;
+
         public static T Find<T>() where T : Object => Object.FindObjectOfType<T>();
 
         public static Transform Scene(string path) => Find<PathController>().transform.parent.Find(path);

@@ -1,4 +1,3 @@
-using CalsaLio.API;
 using H.Games.DuneRacer.Configs.Gameplay.Paths.Groups;
 using H.Games.DuneRacer.Gameplay.Bots;
 using H.Games.DuneRacer.Maths;
@@ -6,7 +5,6 @@ using H.Games.DuneRacer.Paths;
 using H.Games.DuneRacer.Paths.Activators.External;
 using H.Games.DuneRacer.Paths.Parts;
 using H.Games.DuneRacer.Paths.Segments;
-using H.Games.DuneRacer.Saves;
 using H.Games.DuneRacer.Utilities;
 using UnityEngine;
 using Xunit;
@@ -22,6 +20,7 @@ namespace Game.Tests.DuneRacer
             PathController path = Race.Find<PathController>();
 
             Assert.Equal(0f, Race.Ground(10f));
+            Assert.Equal(LayersManager.Path, Race.LayerAt(10f));
             Assert.Equal(35f, Race.Scene("Path/StartActivator").position.x);
             Assert.Contains(Object.FindObjectsOfType<Segment>(), segment => segment.End.x > 70f);
 
@@ -37,19 +36,19 @@ namespace Game.Tests.DuneRacer
         [Fact]
         public void AStoredLoopIsReplayedAndItsTriggersSwitchTheRiderLayer()
         {
-            Race.Boot();
-            HApi.Gameplay.SetCustomSave(new GameSave { StoredPath = { new StoredPartData { PartType = StoredPartData.PartTypeEnum.Loop } } });
-            Race.Boot(true);
+            Race.BootWithStoredLoop();
             ExternalActivator top = Race.Scene("Path/Activators").GetComponentInChildren<ExternalActivator>();
             ExternalDeactivator entry = Race.Scene("Path/Deactivators").GetComponentInChildren<ExternalDeactivator>();
-            BotController bot = Race.Find<BotController>();
 
             Assert.Equal(new Vector3(40f, 2f), entry.transform.position);
-            Assert.Equal(LayersManager.PathBehind, Race.Find<PathController>().GetSegmentFor(44.5f).gameObject.layer);
-            Race.Enter(top, bot);
-            Assert.Equal(LayersManager.WithinLoop, bot.gameObject.layer);
-            Race.Enter(entry, bot);
-            Assert.Equal(LayersManager.Default, bot.gameObject.layer);
+            Assert.Equal(LayersManager.PathBehind, Race.LayerAt(44.5f));
+            foreach (Component rider in new Component[] { Race.Find<BotController>(), Race.Player })
+            {
+                Race.Enter(top, rider);
+                Assert.Equal(LayersManager.WithinLoop, rider.gameObject.layer);
+                Race.Enter(entry, rider);
+                Assert.Equal(LayersManager.Default, rider.gameObject.layer);
+            }
 
             Race.DriveTo(120f);
             Assert.False(top.gameObject.activeSelf);

@@ -1,5 +1,6 @@
 using System.Collections;
 using CalsaLio.API;
+using H.Games.DuneRacer.Customizing;
 using H.Games.DuneRacer.Gameplay;
 using H.Games.DuneRacer.Levels;
 using UnityEngine;
@@ -15,6 +16,7 @@ namespace H.Games.DuneRacer.Core
         [Header("Dependencies")]
         [SerializeField] private LevelBeginController levelBeginController;
         [SerializeField] private GameMainController gameMainController;
+        [SerializeField] private GameCustomizing gameCustomizing;
 
         private bool started;
 
@@ -42,7 +44,14 @@ namespace H.Games.DuneRacer.Core
 
         public void EndGame()
         {
-            HApi.Gameplay.LoseGame();
+            if (gameCustomizing.AlwaysContinue)
+            {
+                ProcessGameContinued();
+            }
+            else
+            {
+                HApi.Gameplay.LoseGame();
+            }
         }
 
         private void ProcessGameContinued()

@@ -29,6 +29,7 @@ namespace H.Games.DuneRacer.Levels
             var save = HApi.Gameplay.GetCustomSave<GameSave>();
             level++;
             save.Level = level;
+            save.StoredPath.Clear();
             HApi.Gameplay.SetCurrentScore(level);
             HApi.Gameplay.UpdateBestScore();
             HApi.Gameplay.SetCustomSave(save);

@@ -1,3 +1,4 @@
+using H.Games.DuneRacer.Configs.Gameplay.Paths;
 using H.Games.DuneRacer.Maths;
 using H.Games.DuneRacer.Saves;
 using CalsaLio.API;

@@ -1,11 +1,13 @@
 using H.Games.DuneRacer.Gameplay.Bots;
+using H.Games.DuneRacer.Paths.Activables;
+using H.Games.DuneRacer.Utilities;
 using UnityEngine;
 using UnityEngine.Events;
 
 namespace H.Games.DuneRacer.Gameplay.Player
 {
     [RequireComponent(typeof(Rigidbody2D))]
-    public class PlayerMovementController : MonoBehaviour
+    public class PlayerMovementController : MonoBehaviour, IActivable, IDeactivable
     {
         public UnityAction OnGroundForceApplied;
 
@@ -47,6 +49,21 @@ namespace H.Games.DuneRacer.Gameplay.Player
             {
                 rigidBody.velocity = rigidBody.velocity.normalized * maxMoveVelocity;
             }
+        }
+
+        public void Init()
+        {
+            gameObject.layer = LayersManager.Default;
+        }
+
+        public void Activate()
+        {
+            gameObject.layer = LayersManager.WithinLoop;
+        }
+
+        public void Deactivate()
+        {
+            Init();
         }
     }
 }

@@ -9,6 +9,7 @@ using H.Games.DuneRacer.Paths.Currencies;
 using H.Games.DuneRacer.Paths.Parts.Initializers;
 using H.Games.DuneRacer.Paths.Segments;
 using H.Games.DuneRacer.Saves;
+using Sirenix.OdinInspector;
 using UnityEngine;
 using Random = UnityEngine.Random;
 using static H.Games.DuneRacer.Gameplay.Sound.SoundData;
