@@ -1,4 +1,4 @@
-// Stand-in for Cinemachine: a virtual camera component holding its lens settings, no camera control.
+// Stand-in for Cinemachine: a virtual camera component holding its lens settings; as the brain does, the live one carries its lens to Camera.main.
 using System;
 using UnityEngine;
 
@@ -13,5 +13,10 @@ namespace Cinemachine
     public class CinemachineVirtualCamera : MonoBehaviour
     {
         public LensSettings m_Lens = new LensSettings { OrthographicSize = 10f };
+
+        private void LateUpdate()
+        {
+            Camera.main.orthographicSize = m_Lens.OrthographicSize;
+        }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine (Unity's engine API): Application, PlayerPrefs in a JSON file, Screen and Input without touches.
+// Stand-in for UnityEngine (Unity's engine API): Application, PlayerPrefs in a JSON file, Screen and Input without touches (mousePosition set by the host or a test).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -89,7 +89,7 @@ namespace UnityEngine
     public static class Input
     {
         public static Touch[] touches => new Touch[0];
-        public static Vector3 mousePosition => Vector3.zero;
+        public static Vector3 mousePosition { get; set; } // set: stand-in only, the host or a test moves the pointer
         public static bool multiTouchEnabled { get; set; } = true;
         public static bool simulateMouseWithTouches { get; set; } = true;
     }

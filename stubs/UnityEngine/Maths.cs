@@ -180,6 +180,25 @@ namespace UnityEngine
             center = (lo + hi) * 0.5f;
             extents = (hi - lo) * 0.5f;
         }
+
+        public bool IntersectRay(Ray ray, out float distance)
+        {
+            float[] lo = { min.x, min.y, min.z }, hi = { max.x, max.y, max.z };
+            float[] o = { ray.origin.x, ray.origin.y, ray.origin.z }, d = { ray.direction.x, ray.direction.y, ray.direction.z };
+            float near = 0f, far = float.MaxValue;
+            for (int i = 0; i < 3; i++)
+            {
+                if (Math.Abs(d[i]) < 1e-6f)
+                {
+                    far = o[i] < lo[i] || o[i] > hi[i] ? -1f : far;
+                    continue;
+                }
+                near = Math.Max(near, Math.Min((lo[i] - o[i]) / d[i], (hi[i] - o[i]) / d[i]));
+                far = Math.Min(far, Math.Max((lo[i] - o[i]) / d[i], (hi[i] - o[i]) / d[i]));
+            }
+            distance = near;
+            return near <= far;
+        }
     }
 
     public static class Random

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine (Unity's engine API): physics as plain holders; no simulation, raycasts never hit.
+// Stand-in for UnityEngine (Unity's engine API): physics as plain holders; no simulation, Physics.Raycast hits box colliders' bounds.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -55,6 +55,26 @@ namespace UnityEngine
     {
         [field: SerializeField] public bool enabled { get; set; } = true;
         [field: SerializeField] public bool isTrigger { get; set; }
+    }
+
+    public class BoxCollider : Collider
+    {
+        [field: SerializeField] public Vector3 center { get; set; }
+        [field: SerializeField] public Vector3 size { get; set; } = Vector3.one;
+
+        public Bounds bounds
+        {
+            get
+            {
+                Vector3 e = size * 0.5f;
+                Bounds b = new Bounds(transform.TransformPoint(center), Vector3.zero);
+                for (int i = 0; i < 8; i++)
+                {
+                    b.Encapsulate(transform.TransformPoint(center + new Vector3((i & 1) == 0 ? -e.x : e.x, (i & 2) == 0 ? -e.y : e.y, (i & 4) == 0 ? -e.z : e.z)));
+                }
+                return b;
+            }
+        }
     }
 
     public abstract class Collider2D : Behaviour
@@ -140,7 +160,7 @@ namespace UnityEngine
 
     public struct RaycastHit
     {
-        public Vector3 point { get; }
+        public Vector3 point { get; internal set; }
     }
 
     public struct RaycastHit2D
@@ -156,7 +176,17 @@ namespace UnityEngine
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
         {
             hitInfo = default;
-            return false;
+            bool hit = false;
+            foreach (BoxCollider c in Object.FindObjectsOfType<BoxCollider>())
+            {
+                if (c.enabled && (layerMask & (1 << c.gameObject.layer)) != 0 && c.bounds.IntersectRay(ray, out float d) && d <= maxDistance)
+                {
+                    maxDistance = d;
+                    hitInfo.point = ray.origin + ray.direction * d;
+                    hit = true;
+                }
+            }
+            return hit;
         }
     }
 

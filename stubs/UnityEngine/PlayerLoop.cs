@@ -52,6 +52,7 @@ namespace UnityEngine
             RunInvokes();
             OnTweenUpdate?.Invoke();
             Each("LateUpdate");
+            Renderer.SendBecameInvisible();
             RunDestroys();
         }
 

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine (Unity's engine API): rendering, particles, animation and audio as plain holders of their values.
+// Stand-in for UnityEngine (Unity's engine API): rendering, particles, animation and audio as plain holders of their values; OnBecameInvisible when no camera sees a renderer any more.
 using System;
 using System.Collections.Generic;
 
@@ -55,7 +55,24 @@ namespace UnityEngine
     {
         [field: SerializeField] public Material sharedMaterial { get; set; }
         public Material material { get => sharedMaterial; set => sharedMaterial = value; }
-        public bool isVisible => gameObject.activeInHierarchy && Array.Exists(Object.FindObjectsOfType<Camera>(), c => c.enabled && c.Sees(transform.position));
+        public bool isVisible => SeenBy(Object.FindObjectsOfType<Camera>());
+        bool wasVisible;
+
+        bool SeenBy(Camera[] cameras) => gameObject.activeInHierarchy && Array.Exists(cameras, c => c.enabled && c.Sees(transform.position));
+
+        internal static void SendBecameInvisible()
+        {
+            Camera[] cameras = Object.FindObjectsOfType<Camera>();
+            foreach (Renderer r in Object.FindObjectsOfType<Renderer>())
+            {
+                bool visible = r.SeenBy(cameras);
+                if (r.wasVisible && !visible)
+                {
+                    r.SendMessage("OnBecameInvisible");
+                }
+                r.wasVisible = visible;
+            }
+        }
     }
 
     public class MeshRenderer : Renderer

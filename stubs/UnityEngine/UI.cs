@@ -23,6 +23,11 @@ namespace UnityEngine.UI
         [field: SerializeField] public string text { get; set; } = "";
     }
 
+    public class Outline : UIBehaviour
+    {
+        [field: SerializeField] public Color effectColor { get; set; }
+    }
+
     public class Selectable : UIBehaviour
     {
         [field: SerializeField] public bool interactable { get; set; } = true;

@@ -153,6 +153,16 @@ namespace CalsaLio.API
                 models.gameplayStatistics.AddedGameplayCurrency += amount;
             }
 
+            public static bool SpendSoftCurrency(int amount)
+            {
+                if (models.economy.SoftCurrency < amount)
+                {
+                    return false;
+                }
+                models.economy.SoftCurrency -= amount;
+                return true;
+            }
+
             public static string GetActiveCustomizationItemID(string category)
             {
                 return models.economy.GetActiveCustomizationItemID(category);

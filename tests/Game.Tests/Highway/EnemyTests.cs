@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using CalsaLio.Economy;
 using Game.Code.Core;
 using Game.Code.Gameplay.Cars;
 using Game.Code.Gameplay.Player;
@@ -33,7 +34,7 @@ namespace Game.Tests.Highway
             float tapped = player.transform.position.z;
 
             float spawnedAt = RunUntilPreset(player);
-            Enemy[] cars = Object.FindObjectsOfType<Enemy>();
+            Enemy[] cars = Object.FindObjectsOfType<Enemy>().Where(car => !(car is TutorialEnemy)).ToArray();
             Assert.InRange(spawnedAt - tapped, GameplayCore.Instance.GameConfig.SafeZoneLength, GameplayCore.Instance.GameConfig.SafeZoneLength + 0.2f);
             List<CarData> layout = GameplayCore.Presets.AheadPreset[0].EnemyCars;
             Assert.Equal(layout.Count, cars.Length);
@@ -56,7 +57,7 @@ namespace Game.Tests.Highway
         }
 
         [Fact]
-        public void Hits_KnockAwayAPassedCar_DestroyObstacles_AndPowerupsKillCars()
+        public void Hits_KnockAwayAPassedCar_DestroyObstacles_PowerupsKillCars_AndAGemCarPaysOnce()
         {
             PlayerController player = Play.Boot();
             Play.Tap();
@@ -82,18 +83,27 @@ namespace Game.Tests.Highway
             Assert.True(Play.Particle("Explosion", obstacle.transform.position));
 
             Enemy shot = Spawn(presets.LargeCars[0], 8f);
-            Play.Hit(shot, Play.Body(LayerConverter.GetLayerId(LayerType.Powerup)));
+            GameObject powerup = Play.Body(LayerConverter.GetLayerId(LayerType.Powerup));
+            Play.Hit(shot, powerup);
             Assert.True(shot.IsKilled);
             PlayerLoop.Run(0.15f);
             Assert.False(shot.gameObject.activeSelf);
             Assert.True(Play.Particle("PowerupExplosion", shot.transform.position));
+
+            Enemy gem = Spawn(presets.GemCar, 10f);
+            Play.Hit(gem, powerup);
+            Play.Hit(gem, powerup);
+            Assert.Equal(GameplayCore.Instance.GameConfig.CashCarBonus, Fixture.Get<IEconomyModel>().SoftCurrency);
+            Assert.True(Play.Particle("Explosion", gem.transform.position));
         }
 
         [Fact]
-        public void TutorialCar_IsKilledByTheCursorOnly()
+        public void TutorialCar_IsPlacedAheadBeforeTheFirstTap_AndKilledByTheCursorOnly()
         {
             PlayerController player = Play.Boot();
-            Enemy car = ObjectPool.Instance.Spawn<Enemy>(GameplayCore.Presets.TutorialCar.gameObject);
+            Enemy car = Object.FindObjectOfType<TutorialEnemy>();
+            Assert.False(GameplayCore.Instance.IsInGameplay);
+            Assert.Equal(GameplayCore.Presets.AheadPreset[0].EnemyCars.Find(x => x.IsTurning).CarTransform.position, car.transform.position);
 
             Play.Hit(car, player.Car.gameObject);
             Assert.False(car.IsKilled);

@@ -169,6 +169,7 @@ namespace Game.Tests.Highway
             }
             Assert.Equal(8f, Object.FindObjectOfType<CinemachineVirtualCamera>().m_Lens.OrthographicSize, 3);
             Assert.Equal(8f, Object.FindObjectOfType<ParticleCameraFitter>().GetComponent<Camera>().orthographicSize, 3);
+            Assert.Equal(8f, Camera.main.orthographicSize, 3);
         }
     }
 }

@@ -1,12 +1,15 @@
 using System.Collections.Generic;
 using System.Linq;
+using CalsaLio.Economy;
 using Game.Code.Core;
 using Game.Code.Gameplay.Cars;
 using Game.Code.Gameplay.Player;
 using Game.Code.Gameplay.PowerUps;
 using Game.Code.Gameplay.Road;
 using Game.Code.Pool;
+using Game.Code.Utilities;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
@@ -24,36 +27,84 @@ namespace Game.Tests.Highway
             return ObjectPool.Instance.Spawn<Enemy>(GameplayCore.Presets.SmallCars[0].gameObject);
         }
 
+        private static void Buy(PowerupType type)
+        {
+            Fixture.Click(Object.FindObjectsOfType<PowerupButton>().Single(x => x.name == type.ToString()));
+        }
+
         [Fact]
-        public void Cursor_ShootsBulletsForTheDuration_AndEnlargesThenShrinksBack()
+        public void Powerups_BoughtInPlay_ShootBulletsThatGoOnAHitOrOffScreen_AndEnlargeTheCursorForAWhile()
         {
             Play.Boot();
-            Play.Tap();
             GameplayCore core = GameplayCore.Instance;
+            IEconomyModel economy = Fixture.Get<IEconomyModel>();
             Player cursor = Object.FindObjectOfType<Player>();
             Vector3 scale = cursor.transform.localScale;
             List<PowerupType> ended = new List<PowerupType>();
             core.OnPowerupDeactivated += ended.Add;
+            int shots = 0;
+            void Run(float seconds)
+            {
+                for (int i = 0; i < (int)(seconds * 60f + 0.5f); i++)
+                {
+                    PlayerLoop.Step();
+                    shots += Object.FindObjectsOfType<Bullet>().Count(x => x.transform.position == cursor.transform.position);
+                }
+            }
 
-            core.OnPowerupActivated(PowerupType.Bullet);
-            core.OnPowerupActivated(PowerupType.Enlarge);
-            PlayerLoop.Run(0.3f);
+            economy.SoftCurrency = Config(PowerupType.Bullet).Price + Config(PowerupType.Enlarge).Price;
+            Buy(PowerupType.Bullet);
+            Play.Tap();
+            Buy(PowerupType.Bullet);
+            Buy(PowerupType.Enlarge);
+            Buy(PowerupType.Shield);
+            Assert.Equal(0, economy.SoftCurrency);
+            Assert.False(Object.FindObjectOfType<PlayerCar>().IsImmortal);
+
+            shots = Object.FindObjectsOfType<Bullet>().Length;
+            Run(0.3f);
             Assert.Equal(scale * Config(PowerupType.Enlarge).Bonus, cursor.transform.localScale);
-            Bullet first = Object.FindObjectOfType<Bullet>();
-            Assert.True(first.transform.position.z > cursor.transform.position.z);
+            Bullet[] bullets = Object.FindObjectsOfType<Bullet>();
+            Assert.True(bullets[1].transform.position.z > cursor.transform.position.z);
+            Play.Hit(bullets[0], SpawnCar().gameObject);
+            Assert.False(bullets[0].gameObject.activeSelf);
+            Assert.True(Play.Particle("Hit", bullets[0].transform.position));
+            for (int i = 0; i < 60 && bullets[1].gameObject.activeSelf; i++)
+            {
+                Run(1f / 60f);
+            }
+            Assert.False(bullets[1].gameObject.activeSelf);
+            Assert.True(bullets[1].transform.position.z > CameraExtension.TopWorldPosition(Camera.main));
 
-            PlayerLoop.Run(Config(PowerupType.Bullet).Duration);
-            Assert.Equal((int)(Config(PowerupType.Bullet).Duration * Config(PowerupType.Bullet).Bonus), Object.FindObjectsOfType<Bullet>().Length);
+            Run(Config(PowerupType.Bullet).Duration - 0.5f);
+            Assert.Equal((int)(Config(PowerupType.Bullet).Duration * Config(PowerupType.Bullet).Bonus), shots);
             Assert.Equal(new[] { PowerupType.Bullet }, ended);
             Assert.Equal(0f, cursor.transform.Find("ShotTimer").GetComponent<Image>().fillAmount);
 
-            PlayerLoop.Run(0.5f);
+            Run(0.5f);
             Assert.Equal(scale, cursor.transform.localScale);
             Assert.Equal(new[] { PowerupType.Bullet, PowerupType.Enlarge }, ended);
+        }
 
-            Play.Hit(first, SpawnCar().gameObject);
-            Assert.False(first.gameObject.activeSelf);
-            Assert.True(Play.Particle("Hit", first.transform.position));
+        [Fact]
+        public void Cursor_FollowsTheDrag_WithinTheScreenMargins()
+        {
+            Play.Boot();
+            Transform cursor = Object.FindObjectOfType<Player>().transform;
+            Camera camera = Camera.main;
+            Vector3 start = cursor.localPosition;
+            Input.mousePosition = new Vector3(Screen.width / 2f, Screen.height / 2f);
+            TouchController.Instance.OnPointerDown(new PointerEventData(null));
+
+            Input.mousePosition += Vector3.right * 150f;
+            PlayerLoop.Step();
+            Assert.Equal(start.x + 150f * 2f * camera.orthographicSize / Screen.height, cursor.localPosition.x, 3);
+            Assert.Equal(start.z, cursor.localPosition.z, 3);
+
+            Input.mousePosition = new Vector3(Screen.width, Screen.height);
+            PlayerLoop.Step();
+            Assert.Equal(camera.orthographicSize * camera.aspect, cursor.position.x, 3);
+            Assert.Equal(CameraExtension.TopWorldPosition(camera), cursor.position.z, 3);
         }
 
         [Theory]
@@ -119,13 +170,12 @@ namespace Game.Tests.Highway
                 core.OnPowerupActivated(config.Type);
             }
             PlayerLoop.Run(1f);
-            int bullets = Object.FindObjectsOfType<Bullet>().Length;
 
             core.StopGameplay();
             PlayerLoop.Run(1f);
 
             Assert.Equal(core.GameConfig.PowerupList.Select(x => x.Type), ended.Distinct());
-            Assert.Equal(bullets, Object.FindObjectsOfType<Bullet>().Length);
+            Assert.Empty(Object.FindObjectsOfType<Bullet>());
             Assert.Equal(Vector3.one, Object.FindObjectOfType<Player>().transform.localScale);
             Assert.False(player.Car.IsImmortal);
         }

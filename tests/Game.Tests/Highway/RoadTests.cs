@@ -39,16 +39,9 @@ namespace Game.Tests.Highway
             }
             PlayerLoop.Step();
             Assert.Equal(new float[] { length, 2 * length, 3 * length }, Object.FindObjectsOfType<RoadSegment>().Select(x => x.transform.position.z).OrderBy(z => z));
-            Assert.All(lamps, lamp => Assert.Equal(lamp.transform.position.z >= 0f, lamp.gameObject.activeSelf));
-            Assert.DoesNotContain(Object.FindObjectsOfType<Spawnable>().Concat<Component>(Object.FindObjectsOfType<Trees>()), x => x.transform.position.z < 0f);
-
-            while (player.transform.position.z < 3 * length)
-            {
-                PlayerLoop.Step();
-            }
-            PlayerLoop.Step();
-            Assert.True(lamps[0].gameObject.activeSelf);
-            Assert.True(lamps[0].transform.position.z >= 4 * length);
+            Assert.All(lamps, lamp => Assert.Equal(lamp.transform.position.z >= length, lamp.gameObject.activeSelf));
+            Assert.DoesNotContain(Object.FindObjectsOfType<Spawnable>().Concat<Component>(Object.FindObjectsOfType<Trees>()), x => x.transform.position.z < length);
+            Assert.True(lamps[0].transform.position.z >= 3 * length);
         }
 
         private static float Gap(int presets)

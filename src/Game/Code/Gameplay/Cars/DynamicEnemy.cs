@@ -22,6 +22,10 @@ namespace Game.Code.Gameplay.Cars
                 if (IsCarPassed() == false && Mathematics.IsInPercentRange(GameplayCore.Instance.GameConfig.ExplosionChance))
                 {
                     ExplodeCar(other.contacts[0].point);
+                    if (other.gameObject.layer == LayerConverter.GetLayerId(LayerType.Cursor))
+                    {
+                        PayCash();
+                    }
                 }
                 else
                 {

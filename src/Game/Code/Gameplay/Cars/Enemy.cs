@@ -1,3 +1,4 @@
+using CalsaLio.API;
 using Game.Code.Core;
 using Game.Code.Gameplay.Player;
 using Game.Code.Gameplay.Road;
@@ -32,6 +33,7 @@ namespace Game.Code.Gameplay.Cars
 
         private Vector3[] path;
         private bool isActive;
+        private bool isCashPaid;
 
         private void Awake()
         {
@@ -139,6 +141,7 @@ namespace Game.Code.Gameplay.Cars
 
         public virtual void KillEnemy()
         {
+            PayCash();
             SoundController.Instance.PlaySound(SoundType.CarExplosion);
             IsKilled = true;
             StopCoroutine(moveCoroutine);
@@ -149,6 +152,18 @@ namespace Game.Code.Gameplay.Cars
             {
                 explodeCoroutine = StartCoroutine(Explode());
             }
+        }
+
+        protected void PayCash()
+        {
+            if (isCashPaid || GetComponentInChildren<BonusText>() == null)
+            {
+                return;
+            }
+            isCashPaid = true;
+            HApi.Economy.AddSoftCurrency(GameplayCore.Instance.GameConfig.CashCarBonus);
+            var effect = ObjectPool.Instance.Spawn<Transform>(GameplayCore.Particles.CashExplosion.gameObject);
+            effect.position = transform.position;
         }
 
         private IEnumerator Explode()
@@ -205,6 +220,7 @@ namespace Game.Code.Gameplay.Cars
         {
             isActive = true;
             IsKilled = false;
+            isCashPaid = false;
 
             if (explodeCoroutine != null)
             {

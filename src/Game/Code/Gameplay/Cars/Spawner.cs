@@ -24,6 +24,13 @@ namespace Game.Code.Gameplay.Cars
             GameplayCore.Instance.OnGameplayStart += SetSafeZone;
         }
 
+        private void Start()
+        {
+            var car = GameplayCore.Presets.AheadPreset[0].EnemyCars.Find(x => x.IsTurning);
+            ObjectPool.Instance.Spawn<Enemy>(GameplayCore.Presets.TutorialCar.gameObject)
+                .SetUp(car, PlayerController.Instance.transform.position.z);
+        }
+
         private void Update()
         {
             float position = PlayerController.Instance.transform.position.z;

@@ -57,7 +57,7 @@ namespace Game.Code.Gameplay.Road
             var segment = segments.Dequeue();
             DespawnTurns(segment);
             ObjectPool.Instance.Despawn(segment.gameObject);
-            OnRoadDespawn(segment.transform.position);
+            OnRoadDespawn(segment.transform.position + Vector3.forward * GameConfig.RoadSegmentLength);
         }
 
         private void SpawnSegment()
