@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using DG.Tweening;
+using CalsaLio.Audio;
 using UnityEngine;
 
 namespace ChooChoo

@@ -2,6 +2,7 @@ using System.Collections;
 using ChooChoo.Audio;
 using ChooChoo.QuestSystem;
 using DG.Tweening;
+using CalsaLio.Audio;
 using CalsaLio.Windows;
 using UnityEngine;
 using UnityEngine.UI;

@@ -101,6 +101,7 @@ namespace CalsaLio.Audio
             }
 
             musicSource.clip = clip;
+            musicSource.volume = 0f;
             musicSource.mute = !IsMusicEnabled;
             musicSource.Play();
 

@@ -22,7 +22,9 @@ namespace CalsaLio.Score
                 ToSingleton().
                 CrossContext();
 
-            mediationBinder.BindView<BestScoreView>().ToMediator<BestScoreMediator>();
+            mediationBinder.
+                BindView<BestScoreView>().
+                ToMediator<BestScoreMediator>();
         }
     }
 }

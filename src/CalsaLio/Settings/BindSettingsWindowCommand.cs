@@ -34,7 +34,9 @@ namespace CalsaLio.Settings
                 BindView<ConfirmClearDataButton>().
                 ToMediator<ConfirmClearDataButtonMediator>();
 
-            mediationBinder.BindView<NicknameView>().ToMediator<NicknameMediator>();
+            mediationBinder.
+                BindView<NicknameView>().
+                ToMediator<NicknameMediator>();
         }
 
         #endregion

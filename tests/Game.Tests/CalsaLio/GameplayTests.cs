@@ -5,6 +5,7 @@ using CalsaLio.API;
 using CalsaLio.GameplayUI;
 using CalsaLio.GameplayUI.BottomMenu;
 using CalsaLio.GameplayUI.Continue;
+using Game.Code.Core;
 using GameGroups;
 using UnityEngine;
 using UnityEngine.Events;
@@ -17,7 +18,7 @@ namespace Game.Tests.CalsaLio
     public class GameplayTests
     {
         [Fact]
-        public void BottomMenu_FollowsTheGameThroughPauseLoseContinueAndGameOver_AndTellsTheGame()
+        public void BottomMenu_FollowsTheGameThroughPauseLoseContinueAndGameOver_OffersOneContinueAGame_AndTellsTheGame()
         {
             Fixture.Boot(GameGroupGameType.Highway);
             List<string> told = new List<string>();
@@ -26,21 +27,27 @@ namespace Game.Tests.CalsaLio
             HApi.Gameplay.OnGamePause += onPause;
             HApi.Gameplay.OnGameContinue += onContinue;
             List<string> shown = new List<string> { Shown() };
-            HApi.Gameplay.StartGame();
+            Highway.Play.Tap();
             shown.Add(Shown());
             Fixture.Click(FindObjectOfType<PauseButton>());
             shown.Add(Shown());
             Fixture.Click(FindObjectOfType<ResumeButton>());
-            HApi.Gameplay.LoseGame();
+            GameplayCore.Instance.StopGameplay();
             shown.Add(Shown());
             Fixture.Click(FindObjectOfType<ContinueButton>());
+            Highway.Play.Tap();
             shown.Add(Shown());
-            HApi.Gameplay.LoseGame();
+            GameplayCore.Instance.StopGameplay();
             shown.Add(Shown());
             HApi.Gameplay.OnGamePause -= onPause;
             HApi.Gameplay.OnGameContinue -= onContinue;
+            Fixture.Click(FindObjectOfType<ReplayButton>());
+            PlayerLoop.Run(0.1f);
+            Highway.Play.Tap();
+            GameplayCore.Instance.StopGameplay();
+            shown.Add(Shown());
 
-            Assert.Equal(new[] { "Main", "Gameplay", "Pause", "Continue", "Gameplay", "GameOver" }, shown);
+            Assert.Equal(new[] { "Main", "Gameplay", "Pause", "Continue", "Gameplay", "GameOver", "Continue" }, shown);
             Assert.Equal(new[] { "pause True", "pause False", "continue" }, told);
         }
 

@@ -18,8 +18,12 @@ namespace Game.Tests.ChooChoo
         public void MusicFadesInThroughTheMetaPlayerAndTheNextTrackWaitsForTheEndOfTheCurrent()
         {
             Fixture.Boot(GameGroupGameType.Train);
-            PlayerLoop.Run(1f);
+            float start = Music().volume;
+            PlayerLoop.Run(0.5f);
+            float half = Music().volume;
+            PlayerLoop.Run(0.5f);
 
+            Assert.True(start < half && half < 0.6f, start + " " + half);
             Assert.Equal("Gameplay1", Music().clip.name);
             Assert.Equal(0.6f, Music().volume, 3);
 

@@ -74,6 +74,7 @@ namespace CalsaLio.Core.Context
                 .To<IncrementRetentionBonusClaimedCommand>()
                 .To<ShowRetentionBonusWindowCommand>();
             commandBinder.Bind<ClearDataSignal>()
+                .To<SendErasureRequestCommand>()
                 .To<ClearPrefsCommand>()
                 .To<ClearModelsCommand>()
                 .To<ClearCoroutinesCommand>()

@@ -56,12 +56,12 @@ namespace CalsaLio.GameplayUI.BottomMenu
 
         private void ShowMain()
         {
+            hasContinued = false;
             View.Show(BottomMenuState.Main);
         }
 
         private void OnGameStart()
         {
-            hasContinued = false;
             View.Show(BottomMenuState.Gameplay);
         }
 

@@ -18,8 +18,10 @@ namespace CalsaLio.Profile.Avatars
                 ToMediator<ChooseAvatarMediator>().
                 ToMediator<HButtonSoundMediator>();
 
-            mediationBinder.BindView<AvatarsWindowButton>().ToMediator<AvatarsWindowButtonMediator>()
-                .ToMediator<HButtonSoundMediator>();
+            mediationBinder.
+                BindView<AvatarsWindowButton>().
+                ToMediator<AvatarsWindowButtonMediator>().
+                ToMediator<HButtonSoundMediator>();
         }
 
         #endregion

@@ -1,5 +1,6 @@
 using CalsaLio.Windows;
 using UnityEngine;
+using UnityEngine.Networking;
 using UnityEngine.UI;
 
 namespace CalsaLio.Settings.ClearData
