@@ -21,7 +21,7 @@ namespace CalsaLio.Loader
             }
         }
 
-        public static readonly string[] TargetOrder = new[]
+        public static string[] TargetOrder => new[]
         {
             SPLASH,
             CORE,

@@ -86,6 +86,9 @@ namespace Game.Tests.CalsaLio
             Fixture.Click(Item(items, "Trains.2"));
             Assert.False(economy.IsCustomizationItemUnlocked(Item(items, "Trains.2").ID));
             Assert.True(Fixture.Active(Item(items, "Trains.2"), "Task"));
+
+            economy.UnlockCustomizationItem(Item(items, "Trains.2").ID);
+            Assert.False(Fixture.Active(Item(items, "Trains.2"), "Task"));
         }
 
         private static CustomizationItemButton[] OpenShop()

@@ -107,10 +107,7 @@ namespace CalsaLio.Economy.Customization
             if (GameGroups.GameCtrl.instance.SelectGameNumber == 0)
             {
                 int itemID = int.Parse(ID.itemID);
-                if (itemID > 0 && itemID < 6 && !IsUnlocked)
-                {
-                    txtTaskObj.SetActive(true);
-                }
+                txtTaskObj.SetActive(itemID > 0 && itemID < 6 && !IsUnlocked);
             }
             bool shouldShowRetentionBonus = isBonus && !IsUnlocked;
             retentionBonusParent.SetActive(shouldShowRetentionBonus);

@@ -182,10 +182,9 @@ namespace CalsaLio.Economy.Bonuses.Currency
 		private Vector3 GetPointInCircle(float radius)
 		{
 			float angle = Mathf.Deg2Rad * Random.Range(0f, 360f);
-			float x = Random.Range(0f, radius) * Mathf.Cos(angle);
-
-			angle = Mathf.Deg2Rad * Random.Range(0f, 360f);
-			float y = Random.Range(0f, radius) * Mathf.Sin(angle);
+			float length = Random.Range(0f, radius);
+			float x = length * Mathf.Cos(angle);
+			float y = length * Mathf.Sin(angle);
 
 			return new Vector3(x, y);
 		}
