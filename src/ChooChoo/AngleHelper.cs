@@ -8,6 +8,9 @@ namespace ChooChoo {
 
             float opposite = pos2.z - pos1.z;
             float hypotenuse = Vector3.Distance(pos1, pos2);
+            if (hypotenuse == 0) {
+                return 0;
+            }
             var sine = opposite / hypotenuse;
             float angleInRadians = Mathf.Asin(sine);
             var angle = 57.29578f * angleInRadians;

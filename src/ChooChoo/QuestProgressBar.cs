@@ -102,6 +102,7 @@ namespace ChooChoo
                 }
                 else
                 {
+                    GameController.Instance.OnGameStart -= Hide;
                     GameController.Instance.OnGameStart += Hide;
                 }
 

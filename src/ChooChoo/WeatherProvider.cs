@@ -24,8 +24,8 @@ namespace ChooChoo
                 return tmp;
             }
 
-            int randomIndex = Random.Range(0, groundTemperatures.Count - 1);
             List<GroundTemperature> randomPossibleOutcomes = groundTemperatures.Where(t => !t.Equals(currentTemperature)).ToList();
+            int randomIndex = Random.Range(0, randomPossibleOutcomes.Count);
             return randomPossibleOutcomes[randomIndex];
         }
     }

@@ -32,6 +32,7 @@ namespace ChooChoo.QuestSystem
             {
                 Debug.Log("No IQuestable component found on gameObject " + gameObject.name);
                 enabled = false;
+                return;
             }
 
             GameController.Instance.OnGameStart += ResetFauxProgress;

@@ -72,6 +72,8 @@ namespace Game.Tests.ChooChoo
         {
             Fixture.Boot(GameGroupGameType.Train);
             QuestController quests = Object.FindObjectOfType<QuestController>();
+            new GameObject("QuestWithoutSubject").AddComponent<Quest>();
+            PlayerLoop.Step();
             GameController.Instance.StartGame();
             Score.Instance.CurrentScore = 8;
 

@@ -98,6 +98,8 @@ namespace Game.Tests.ChooChoo
             Assert.Equal(-45f, AngleHelper.DegreeBetween(Vector3.zero, new Vector3(1f, 0f, 1f)), 3);
             Assert.Equal(45f, AngleHelper.DegreeBetween(Vector3.zero, new Vector3(-1f, 0f, 1f)), 3);
             Assert.Equal(45f, DegreeHelper.DegreeBetween(Vector3.zero, new Vector3(-1f, 1f, 0f)), 3);
+            Assert.Equal(0f, AngleHelper.DegreeBetween(Vector3.one, Vector3.one));
+            Assert.Equal(0f, DegreeHelper.DegreeBetween(Vector3.one, Vector3.one));
         }
     }
 }
