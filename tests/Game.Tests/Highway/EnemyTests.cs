@@ -98,6 +98,17 @@ namespace Game.Tests.Highway
         }
 
         [Fact]
+        public void ADestroyedCar_NoLongerListensForTheGameplayStop()
+        {
+            Play.Boot();
+            Enemy car = ObjectPool.Instance.Spawn<Enemy>(GameplayCore.Presets.SmallCars[0].gameObject);
+            Object.Destroy(car.gameObject);
+            PlayerLoop.Step();
+
+            Assert.DoesNotContain(GameplayCore.Instance.OnGameplayStop.GetInvocationList(), handler => handler.Target == (object)car);
+        }
+
+        [Fact]
         public void TutorialCar_IsPlacedAheadBeforeTheFirstTap_AndKilledByTheCursorOnly()
         {
             PlayerController player = Play.Boot();

@@ -87,6 +87,22 @@ namespace Game.Tests.Highway
         }
 
         [Fact]
+        public void EnlargeEnding_LeavesTheShotTimerRunning()
+        {
+            Play.Boot();
+            Play.Tap();
+            Transform cursor = Object.FindObjectOfType<Player>().transform;
+            Vector3 scale = cursor.localScale;
+            GameplayCore.Instance.OnPowerupActivated(PowerupType.Enlarge);
+            PlayerLoop.Run(3f);
+            GameplayCore.Instance.OnPowerupActivated(PowerupType.Bullet);
+            PlayerLoop.Run(3f);
+
+            Assert.Equal(scale, cursor.localScale);
+            Assert.InRange(cursor.Find("ShotTimer").GetComponent<Image>().fillAmount, 0.3f, 0.5f);
+        }
+
+        [Fact]
         public void Cursor_FollowsTheDrag_WithinTheScreenMargins()
         {
             Play.Boot();

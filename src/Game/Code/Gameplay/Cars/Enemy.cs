@@ -32,6 +32,7 @@ namespace Game.Code.Gameplay.Cars
         protected Coroutine explodeCoroutine;
 
         private Vector3[] path;
+        private VectorLine line;
         private bool isActive;
         private bool isCashPaid;
 
@@ -64,6 +65,7 @@ namespace Game.Code.Gameplay.Cars
                 spawnerInstance.OnPresetSpawn -= OnNextPresetSpawn;
                 var car = PlayerController.Instance.Car;
                 car.OnDirectionChanged -= UpdateCars;
+                GameplayCore.Instance.OnGameplayStop -= DisableCar;
                 GameplayCore.Instance.OnGameplayContinue -= Despawn;
             }
         }
@@ -194,7 +196,10 @@ namespace Game.Code.Gameplay.Cars
 
             if (path.Length > 2)
             {
-                VectorLine line = new VectorLine("Spline", new List<Vector3>(PATH_DENSITY + 1), 2, LineType.Continuous);
+                if (line == null)
+                {
+                    line = new VectorLine("Spline", new List<Vector3>(PATH_DENSITY + 1), 2, LineType.Continuous);
+                }
                 line.MakeSpline(path, PATH_DENSITY, false);
 
                 float dist = 0f;

@@ -9,12 +9,16 @@ namespace Game.Code.Gameplay.Cars
     {
         private const int PATH_DENSITY = 250;
         [SerializeField] private List<Transform> controlPoints = null;
+        private VectorLine line;
 
         private void OnValidate()
         {
             List<Vector3> path = GetPath(controlPoints);
-            VectorLine line = new VectorLine("Spline", 
-                new List<Vector3>(PATH_DENSITY + 1), 5.0f, LineType.Continuous);
+            if (line == null)
+            {
+                line = new VectorLine("Spline", 
+                    new List<Vector3>(PATH_DENSITY + 1), 5.0f, LineType.Continuous);
+            }
             line.MakeSpline(path.ToArray(), PATH_DENSITY, false);
             line.Draw3D();
         }
@@ -25,7 +29,7 @@ namespace Game.Code.Gameplay.Cars
             path.Add(transform.position);
             foreach (Transform pathTransform in pathTransforms)
             {
-                path.Add(transform.position + pathTransform.position);
+                path.Add(pathTransform.position);
             }
             return path;
         }

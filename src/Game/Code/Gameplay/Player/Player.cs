@@ -68,7 +68,8 @@ namespace Game.Code.Gameplay.Player
                     StopAllCoroutines();
                     break;
                 case PowerupType.Enlarge:
-                    DOTween.KillAll(true);
+                    transform.DOKill(true);
+                    enlargeTimer.DOKill(true);
                     break;
             }
         }
@@ -174,6 +175,7 @@ namespace Game.Code.Gameplay.Player
             if (ProtectTheCarSingleton<GameplayCore>.Instance != null && !ProtectTheCarSingleton<GameplayCore>.Instance.IsQuitting)
             {
                 ProtectTheCarSingleton<GameplayCore>.Instance.OnPowerupActivated -= ActivatePowerup;
+                ProtectTheCarSingleton<GameplayCore>.Instance.OnPowerupDeactivated -= DeactivatePowerup;
                 ProtectTheCarSingleton<GameplayCore>.Instance.OnGameplayContinue -= ResetCursorPosition;
             }
 

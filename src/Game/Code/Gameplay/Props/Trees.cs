@@ -34,6 +34,7 @@ namespace Game.Code.Gameplay.Props
         {
             if (other.gameObject.layer == LayerConverter.GetLayerId(LayerType.Lamp))
             {
+                isActive = false;
                 ObjectPool.Instance.Despawn(gameObject);
             }
         }
