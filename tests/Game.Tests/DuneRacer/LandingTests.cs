@@ -23,6 +23,7 @@ namespace Game.Tests.DuneRacer
             Assert.True(Race.Scene("UI/Perfect").GetComponent<Animator>().GetBool("Show"));
             PlayerLoop.Run(2.5f);
             Assert.Equal(600f, movement.MoveForce);
+            Assert.Equal(10f, movement.MaxMoveVelocity);
         }
 
         [Fact]

@@ -1,9 +1,11 @@
 using H.Games.DuneRacer.Configs.Gameplay.Paths.Groups;
+using H.Games.DuneRacer.Gameplay.Level;
 using H.Games.DuneRacer.Gameplay.Bots;
 using H.Games.DuneRacer.Maths;
 using H.Games.DuneRacer.Paths;
 using H.Games.DuneRacer.Paths.Activators.External;
 using H.Games.DuneRacer.Paths.Parts;
+using H.Games.DuneRacer.Paths.Points;
 using H.Games.DuneRacer.Paths.Segments;
 using H.Games.DuneRacer.Utilities;
 using UnityEngine;
@@ -72,6 +74,32 @@ namespace Game.Tests.DuneRacer
             spawns.AddSpawnInfo(new PartSpawnInfo { Group = ramps.Group });
             Assert.False(spawns.CanSpawn(ramps, 0));
             Assert.True(spawns.CanSpawn(loops, 0));
+        }
+
+        [Fact]
+        public void JoinPointsLeadTowardTheAdjacentMiddlePoint()
+        {
+            LinePointsProvider line = Resources.Load<LinePointsProviderWrapper>("DuneRacer/Paths/LinePointsProvider").Item;
+
+            Vector3[] points = line.GetPoints(new[] { new Vector3(0f, 0f), new Vector3(4f, 0f), new Vector3(8f, 4f) });
+
+            Assert.Equal(new[] { new Vector3(0f, 0f), new Vector3(2f, 0f), new Vector3(4f, 0f), new Vector3(8f, 2f), new Vector3(8f, 4f) }, points);
+        }
+
+        [Fact]
+        public void TheGroundMeshTakesAnOddVertexCount()
+        {
+            GameObject ground = new GameObject("Mesh");
+            ground.SetActive(false);
+            ground.AddComponent<MeshFilter>();
+            MeshController mesh = ground.AddComponent<MeshController>();
+            JsonUtility.FromJsonOverwrite("{\"numOfVertices\":5}", mesh);
+
+            ground.SetActive(true);
+
+            Assert.Equal(new[] { Vector2.up, Vector2.zero, Vector2.one, Vector2.right, Vector2.up, Vector2.zero, Vector2.one, Vector2.right, Vector2.up, Vector2.zero },
+                ground.GetComponent<MeshFilter>().mesh.uv);
+            Assert.Equal(24, ground.GetComponent<MeshFilter>().mesh.triangles.Length);
         }
 
         [Fact]

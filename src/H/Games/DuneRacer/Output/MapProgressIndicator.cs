@@ -33,7 +33,7 @@ namespace H.Games.DuneRacer.Output
             float currentPosition = player.position.x - levelStart;
 
             Vector3 localPoint = indicator.transform.localPosition;
-            localPoint.x = positionRange.Lerp(currentPosition / levelLength);
+            localPoint.x = positionRange.Lerp(levelLength > 0 ? currentPosition / levelLength : 0);
 
             indicator.transform.localPosition = localPoint;
         }

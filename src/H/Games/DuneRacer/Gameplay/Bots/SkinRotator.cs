@@ -21,7 +21,7 @@ namespace H.Games.DuneRacer.Gameplay.Bots
         {
             if (Time.deltaTime > MathUtils.Epsilon)
             {
-                var rotation = config.RotationVelocity * rigidBody.velocity.magnitude;
+                var rotation = config.RotationVelocity * rigidBody.velocity.magnitude * Time.deltaTime;
                 if (groundController.IsGoingBackwards())
                 {
                     rotation *= -1;

@@ -75,8 +75,11 @@ namespace H.Games.DuneRacer.Gameplay.Level
             {
                 uvs[i] = Vector2.up;
                 uvs[i + 1] = Vector2.zero;
-                uvs[i + 2] = Vector2.one;
-                uvs[i + 3] = Vector2.right;
+                if (i + 2 < uvs.Length)
+                {
+                    uvs[i + 2] = Vector2.one;
+                    uvs[i + 3] = Vector2.right;
+                }
 
             }
 

@@ -67,6 +67,7 @@ namespace H.Games.DuneRacer.Gameplay.Player
                 yield return null;
             }
 
+            playerMovementController.MaxMoveVelocity = maxMoveVelocity;
             playerMovementController.MoveForce = moveForce;
         }
     }

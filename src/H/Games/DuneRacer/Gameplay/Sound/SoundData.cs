@@ -60,7 +60,7 @@ namespace H.Games.DuneRacer.Gameplay.Sound
                 return null;
             }
 
-            currentClip += Random.Range(1, clips.Length - 1);
+            currentClip += Random.Range(1, clips.Length);
             currentClip %= clips.Length;
             return clips[currentClip];
         }
@@ -115,7 +115,7 @@ namespace H.Games.DuneRacer.Gameplay.Sound
                 return 1f;
             }
 
-            currentPitch += Random.Range(1, pitches.Length - 1);
+            currentPitch += Random.Range(1, pitches.Length);
             currentPitch %= pitches.Length;
             return pitches[currentPitch];
         }

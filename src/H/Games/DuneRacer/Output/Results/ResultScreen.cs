@@ -123,7 +123,7 @@ namespace H.Games.DuneRacer.Output.Results
             UpdateButton(skipLevelButton, !success && showSkip);
             UpdateButton(restartLevelButton, !success);
 
-            if (showSkip)
+            if (!success && showSkip)
             {
                 AnalyticsParamData levelParam = new AnalyticsParamData("value", level);
                 HApi.Utils.SendAnalyticsEvent("show_skip_button", st1Param, levelParam);

@@ -32,7 +32,7 @@ namespace H.Games.DuneRacer.Paths.Points
 			Vector3[] newPoints = new Vector3[points.Length + numOfStartJoinPoints + numOfEndJoinPoints];
 			CopyBasePoints(points, newPoints);
 
-			if (points.Length - numOfStartJoinPoints - numOfEndJoinPoints > 2) // Means there is any points between
+			if (points.Length > 2) // Means there is any points between
 			{
 				AddStartJoinPoints(newPoints);
 				AddEndJoinPoints(newPoints);

@@ -24,18 +24,4 @@ namespace H.Games.DuneRacer.Paths.Parts.Initializers
         
         protected abstract Part CreateInternal(Vector3 start, TData data);
     }
-
-    [CreateAssetMenu(menuName = "Dorrania/Wrappers/Paths/Parts/Initializers/Hill Iinitializer", fileName = "Hill Initializer")]
-    public class HillIinitializerWrapper : ScriptableObjectWrapper<HillInitializer>
-    {
-        [SerializeField] private Segments.Initializers.SegmentInitializerWrapper segmentInitializerWrapper;
-        [SerializeField] private Segments.Converters.CurveDataConverterWrapper curveDataConverterWrapper;
-
-        [SerializeField] private SoftCurrencyProvider softCurrencyProvider;
-
-        protected override void Init()
-        {
-            item = new HillInitializer(softCurrencyProvider, segmentInitializerWrapper.Item, curveDataConverterWrapper.Item);
-        }
-    }
 }
