@@ -13,7 +13,7 @@ namespace ChooChoo {
             }
             var sine = opposite / hypotenuse;
             float angleInRadians = Mathf.Asin(sine);
-            var angle = 57.29578f * angleInRadians;
+            var angle = Mathf.Rad2Deg * angleInRadians;
 
             return (90 - angle) * directionChange;
         }
