@@ -3,8 +3,7 @@ using UnityEngine;
 namespace ChooChoo {
     public class DegreeHelper {
         public static float DegreeBetween (Vector3 pos1, Vector3 pos2) {
-            float directionChange;
-            directionChange = (pos2.x < pos1.x) ? 1 : -1;
+            float directionChange = (pos2.x < pos1.x) ? 1 : -1;
 
             float opposite = pos2.y - pos1.y;
             float hypotenuse = Vector3.Distance(pos1, pos2);

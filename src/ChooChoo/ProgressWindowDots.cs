@@ -26,8 +26,7 @@ namespace ChooChoo
 
         public void Init(int questsInStreak, int questsCompleted)
         {
-            Vector2 positionDot;
-            positionDot = new Vector2();
+            Vector2 positionDot = new Vector2();
             positionDot.x = -distanceBetweenDots * (questsInStreak / 2);
             //even
             if (questsInStreak % 2 == 0)
