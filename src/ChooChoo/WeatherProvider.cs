@@ -19,9 +19,9 @@ namespace ChooChoo
         {
             if (previousWeather != GroundTemperature.Default)
             {
-                GroundTemperature tmp = previousWeather;
+                GroundTemperature savedWeather = previousWeather;
                 previousWeather = GroundTemperature.Default;
-                return tmp;
+                return savedWeather;
             }
 
             List<GroundTemperature> randomPossibleOutcomes = groundTemperatures.Where(t => !t.Equals(currentTemperature)).ToList();
