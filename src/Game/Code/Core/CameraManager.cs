@@ -7,7 +7,7 @@ namespace Game.Code.Core
         public const float DEFAULT_SIZE = 6.4f;
         public const float DEFAULT_RATIO = 0.5625f;
 
-        public const float DEFAULT_WIDTH = 3.6000001f;
+        public const float DEFAULT_WIDTH = DEFAULT_SIZE * DEFAULT_RATIO;
 
         public const float DEFAULT_HEIGHT = 6.4f;
 

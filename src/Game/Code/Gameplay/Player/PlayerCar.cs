@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Linq;
 using DG.Tweening;
+using Game.Code.Configs;
 using Game.Code.Core;
 using Game.Code.Gameplay.Cars;
 using Game.Code.Gameplay.PowerUps;
@@ -87,21 +88,21 @@ namespace Game.Code.Gameplay.Player
                 switch (turn.TurnDirection)
                 {
                     case MovementType.Left:
-                        sequence.Append(transform.DOLocalMoveX(-1.3000001f, 1 / PlayerController.Instance.SpeedFactor).SetRelative()
+                        sequence.Append(transform.DOLocalMoveX(-CustomConfig.LINE_WIDTH, 1 / PlayerController.Instance.SpeedFactor).SetRelative()
                             .SetEase(Ease.InOutBack).SetDelay(1f).OnComplete(() => CurrentLine--));
                         carAnimator.SetBool(TURN_LEFT, true);
                         break;
                     case MovementType.Right:
-                        sequence.Append(transform.DOLocalMoveX(1.3000001f, 1 / PlayerController.Instance.SpeedFactor).SetRelative()
+                        sequence.Append(transform.DOLocalMoveX(CustomConfig.LINE_WIDTH, 1 / PlayerController.Instance.SpeedFactor).SetRelative()
                             .SetEase(Ease.InOutBack).SetDelay(1f).OnComplete(() => CurrentLine++));
                         carAnimator.SetBool(TURN_RIGHT, true);
                         break;
                     case MovementType.Forward:
-                        sequence.Append(transform.DOLocalMoveZ(7.5f, 2 / PlayerController.Instance.SpeedFactor).SetRelative()
+                        sequence.Append(transform.DOLocalMoveZ(CustomConfig.ROAD_HEIGHT, 2 / PlayerController.Instance.SpeedFactor).SetRelative()
                             .SetEase(Ease.OutBack).SetDelay(1f).OnComplete(() => CurrentPosition++));
                         break;
                     case MovementType.Backward:
-                        sequence.Append(transform.DOLocalMoveZ(-7.5f, 11.25f / PlayerController.Instance.Speed).SetRelative()
+                        sequence.Append(transform.DOLocalMoveZ(-CustomConfig.ROAD_HEIGHT, 11.25f / PlayerController.Instance.Speed).SetRelative()
                             .SetEase(Ease.Linear).SetDelay(1f).OnComplete(() => CurrentPosition--));
                         carAnimator.SetBool(STOP, true);
                         break;

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Game.Code.Configs;
 using Game.Code.Core;
 using Game.Code.Gameplay.Road;
 using Game.Code.Pool;
@@ -26,7 +27,7 @@ namespace Game.Code.Gameplay.Props
         {
             treeMesh.material = treesMaterial.PickRandom();
             transform.position = position;
-            var sideOffset = Mathf.Sign(Random.Range(-1, 1)) * 3.9f * Random.Range(0.75f, 0.9f);
+            var sideOffset = Mathf.Sign(Random.Range(-1, 1)) * CustomConfig.ROAD_WIDTH * Random.Range(0.75f, 0.9f);
             transform.position = position + Vector3.right * sideOffset;
         }
 
