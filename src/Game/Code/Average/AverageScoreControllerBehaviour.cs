@@ -11,8 +11,7 @@ namespace Game.Code.Average
 
 		private void Awake()
 		{
-			var saveData = HApi.Gameplay.GetCustomSave<AverageScoreData>();
-			this.saveData = new AverageScoreController(saveData);
+			saveData = new AverageScoreController(HApi.Gameplay.GetCustomSave<AverageScoreData>());
 		}
 
 		private void OnDestroy()

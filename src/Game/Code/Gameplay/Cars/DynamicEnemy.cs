@@ -54,8 +54,7 @@ namespace Game.Code.Gameplay.Cars
         {
             SoundController.Instance.PlaySound(SoundType.BasicHit);
             var effect = ObjectPool.Instance.Spawn<Transform>(GameplayCore.Particles.BasicHit.gameObject);
-            Vector3 position = new Vector3(hitPosition.x, 0f, hitPosition.z);
-            effect.transform.position = position;
+            effect.transform.position = new Vector3(hitPosition.x, 0f, hitPosition.z);
 
             rbody.AddExplosionForce(rbody.mass * 250f, hitPosition, 2f);
         }
@@ -64,8 +63,7 @@ namespace Game.Code.Gameplay.Cars
         {
             SoundController.Instance.PlaySound(SoundType.CarExplosion);
             var effect = ObjectPool.Instance.Spawn<Transform>(GameplayCore.Particles.CarExplosion.gameObject);
-            Vector3 position = new Vector3(hitPosition.x, 0f, hitPosition.z);
-            effect.transform.position = position;
+            effect.transform.position = new Vector3(hitPosition.x, 0f, hitPosition.z);
 
             rbody.AddExplosionForce(1500f, hitPosition, 5f);
         }

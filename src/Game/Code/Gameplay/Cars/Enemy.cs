@@ -43,11 +43,9 @@ namespace Game.Code.Gameplay.Cars
             audioSFX = GetComponent<AudioSource>();
             SetupShadow();
 
-            var spawnerInstance = Spawner.Instance;
-            spawnerInstance.OnPresetSpawn += OnNextPresetSpawn;
+            Spawner.Instance.OnPresetSpawn += OnNextPresetSpawn;
 
-            var car = PlayerController.Instance.Car;
-            car.OnDirectionChanged += UpdateCars;
+            PlayerController.Instance.Car.OnDirectionChanged += UpdateCars;
             GameplayCore.Instance.OnGameplayStop += DisableCar;
             GameplayCore.Instance.OnGameplayContinue += Despawn;
         }
@@ -61,10 +59,8 @@ namespace Game.Code.Gameplay.Cars
         {
             if (GameplayCore.Instance.IsQuitting == false)
             {
-                var spawnerInstance = Spawner.Instance;
-                spawnerInstance.OnPresetSpawn -= OnNextPresetSpawn;
-                var car = PlayerController.Instance.Car;
-                car.OnDirectionChanged -= UpdateCars;
+                Spawner.Instance.OnPresetSpawn -= OnNextPresetSpawn;
+                PlayerController.Instance.Car.OnDirectionChanged -= UpdateCars;
                 GameplayCore.Instance.OnGameplayStop -= DisableCar;
                 GameplayCore.Instance.OnGameplayContinue -= Despawn;
             }
