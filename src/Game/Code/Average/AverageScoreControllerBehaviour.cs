@@ -21,16 +21,16 @@ namespace Game.Code.Average
 
 		private void OnEnable()
 		{
-			var gameplayCore = ProtectTheCarSingleton<GameplayCore>.Instance;
+			var gameplayCore = GameplayCore.Instance;
 			gameplayCore.OnGameplayStop += ProcessPlayerDied;
 			gameplayCore.OnGameplayContinue += Reset;
 		}
 
 		private void OnDisable()
 		{
-			if (ProtectTheCarSingleton<GameplayCore>.Instance != null)
+			if (GameplayCore.Instance != null)
 			{
-				var gameplayCore = ProtectTheCarSingleton<GameplayCore>.Instance;
+				var gameplayCore = GameplayCore.Instance;
 				gameplayCore.OnGameplayStop -= ProcessPlayerDied;
 				gameplayCore.OnGameplayContinue -= Reset;
 			}
@@ -38,7 +38,7 @@ namespace Game.Code.Average
 
 		private void ProcessPlayerDied()
 		{
-			var score = ProtectTheCarSingleton<GameplayCore>.Instance.CurrentScore;
+			var score = GameplayCore.Instance.CurrentScore;
 			
 			saveData.ProcessGameEnded(score);
 			HApi.Gameplay.SetCustomSave(saveData.Data);
@@ -46,7 +46,7 @@ namespace Game.Code.Average
 
 		public void Reset()
 		{
-			var score = ProtectTheCarSingleton<GameplayCore>.Instance.CurrentScore;
+			var score = GameplayCore.Instance.CurrentScore;
 			
 			saveData.ProcessGameContinued(score);
 		}

@@ -40,12 +40,12 @@ namespace Game.Code.Gameplay.Cars
             return IsEnemyBehindPlayer(playerCar) || IsEnemyBeforePlayer(playerCar);
         }
 
-        private bool IsEnemyBeforePlayer(Game.Code.Gameplay.Player.PlayerCar playerCar)
+        private bool IsEnemyBeforePlayer(PlayerCar playerCar)
         {
             return playerCar.CurrentPosition == Road.PositionType.Top && transform.position.z > playerCar.transform.position.z;
         }
 
-        private bool IsEnemyBehindPlayer(Game.Code.Gameplay.Player.PlayerCar playerCar)
+        private bool IsEnemyBehindPlayer(PlayerCar playerCar)
         {
             return playerCar.CurrentPosition == Road.PositionType.Bottom && transform.position.z < playerCar.transform.position.z;
         }

@@ -23,8 +23,8 @@ namespace Game.Code.Gameplay.Cars
 
         private void DestroyObstacle()
         {
-            ProtectTheCarSingleton<SoundController>.Instance.PlaySound(SoundType.ObstacleExplosion);
-            Transform explosion = ProtectTheCarSingleton<ObjectPool>.Instance.Spawn<Transform>(
+            SoundController.Instance.PlaySound(SoundType.ObstacleExplosion);
+            Transform explosion = ObjectPool.Instance.Spawn<Transform>(
                 GameplayCore.Particles.ObstacleExplosion.gameObject);
             explosion.transform.position = transform.position;
             Despawn();

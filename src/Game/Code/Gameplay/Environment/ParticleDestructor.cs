@@ -32,7 +32,7 @@ namespace Game.Code.Gameplay.Environment
                 {
                     if (pooled)
                     {
-                        ProtectTheCarSingleton<ObjectPool>.Instance.Despawn(gameObject);
+                        ObjectPool.Instance.Despawn(gameObject);
                         break;
                     }
                     

@@ -16,7 +16,7 @@ namespace Game.Code.Gameplay.Player
         private void Update()
         {
             transform.Translate(Vector3.up 
-                                * (ProtectTheCarSingleton<PlayerController>.Instance.Speed + bulletSpeed)
+                                * (PlayerController.Instance.Speed + bulletSpeed)
                                 * Time.deltaTime);
         }
 
@@ -26,7 +26,7 @@ namespace Game.Code.Gameplay.Player
             
             if (other.gameObject.layer != LayerConverter.GetLayerId(LayerType.Enemy))
             { 
-                ProtectTheCarSingleton<SoundController>.Instance.PlaySound(SoundType.CarExplosion);
+                SoundController.Instance.PlaySound(SoundType.CarExplosion);
             }
         }
 
@@ -39,11 +39,10 @@ namespace Game.Code.Gameplay.Player
         {
             if (isActive)
             {
-                GameObject particle = ProtectTheCarSingleton<ObjectPool>
-                    .Instance.Spawn<GameObject>(bulletHit);
+                GameObject particle = ObjectPool.Instance.Spawn<GameObject>(bulletHit);
                 particle.transform.position = transform.position;
                 isActive = false;
-                ProtectTheCarSingleton<ObjectPool>.Instance.Despawn(gameObject);
+                ObjectPool.Instance.Despawn(gameObject);
             }
         }
 

@@ -92,7 +92,7 @@ namespace Game.Code.Gameplay.Player
 
         private void ActivatePowerup(PowerupType type)
         {
-            PowerupConfig config = ProtectTheCarSingleton<GameplayCore>.Instance.GameConfig.PowerupList.Find(x => x.Type == type);
+            PowerupConfig config = GameplayCore.Instance.GameConfig.PowerupList.Find(x => x.Type == type);
             PowerupData data = GameplayCore.Powerups.PowerupList.Find(x => x.Type == type);
 
             switch (type)
@@ -113,15 +113,15 @@ namespace Game.Code.Gameplay.Player
             PowerupTimer(shotTimer, powerupConfig.Duration);
             while (bulletTime < powerupConfig.Duration)
             {
-                GameObject bullet = ProtectTheCarSingleton<ObjectPool>.Instance.Spawn<GameObject>(powerupDataPrefab);
+                GameObject bullet = ObjectPool.Instance.Spawn<GameObject>(powerupDataPrefab);
                 bullet.transform.position = transform.position;
-                bullet.transform.localRotation = ProtectTheCarSingleton<PlayerController>.Instance.Car.CurrentPosition == PositionType.Top 
+                bullet.transform.localRotation = PlayerController.Instance.Car.CurrentPosition == PositionType.Top 
                     ? Quaternion.Euler(new Vector3(90, 180, 0)) 
                     : Quaternion.Euler(new Vector3(90, 0, 0));
                 bulletTime += deltaTime;
                 yield return new WaitForSeconds(deltaTime);
             }
-            ProtectTheCarSingleton<GameplayCore>.Instance.OnPowerupDeactivated.Invoke(PowerupType.Bullet);
+            GameplayCore.Instance.OnPowerupDeactivated.Invoke(PowerupType.Bullet);
         }
 
         private void EnlargeCursor(PowerupConfig powerupConfig)
@@ -149,39 +149,39 @@ namespace Game.Code.Gameplay.Player
 
         private void DisableEnlarge()
         {
-            ProtectTheCarSingleton<GameplayCore>.Instance.OnPowerupDeactivated.Invoke(PowerupType.Enlarge);
+            GameplayCore.Instance.OnPowerupDeactivated.Invoke(PowerupType.Enlarge);
         }
 
         private void AddEventsListeners()
         {
-            ProtectTheCarSingleton<TouchController>.Instance.OnTouchUp += OnTapUp;
-            ProtectTheCarSingleton<TouchController>.Instance.OnTouchDown += OnTapDown;
+            TouchController.Instance.OnTouchUp += OnTapUp;
+            TouchController.Instance.OnTouchDown += OnTapDown;
 
-            ProtectTheCarSingleton<GameplayCore>.Instance.OnPowerupActivated += ActivatePowerup;
-            ProtectTheCarSingleton<GameplayCore>.Instance.OnPowerupDeactivated += DeactivatePowerup;
-            ProtectTheCarSingleton<GameplayCore>.Instance.OnGameplayContinue += ResetCursorPosition;
+            GameplayCore.Instance.OnPowerupActivated += ActivatePowerup;
+            GameplayCore.Instance.OnPowerupDeactivated += DeactivatePowerup;
+            GameplayCore.Instance.OnGameplayContinue += ResetCursorPosition;
 
-            ProtectTheCarSingleton<RoadGenerator>.Instance.OnStartupRoadSpawned += SetMargin;
+            RoadGenerator.Instance.OnStartupRoadSpawned += SetMargin;
         }
 
         private void RemoveEventsListeners()
         {
-            if (ProtectTheCarSingleton<TouchController>.Instance != null)
+            if (TouchController.Instance != null)
             {
-                ProtectTheCarSingleton<TouchController>.Instance.OnTouchUp -= OnTapUp;
-                ProtectTheCarSingleton<TouchController>.Instance.OnTouchDown -= OnTapDown;
+                TouchController.Instance.OnTouchUp -= OnTapUp;
+                TouchController.Instance.OnTouchDown -= OnTapDown;
             }
 
-            if (ProtectTheCarSingleton<GameplayCore>.Instance != null && !ProtectTheCarSingleton<GameplayCore>.Instance.IsQuitting)
+            if (GameplayCore.Instance != null && !GameplayCore.Instance.IsQuitting)
             {
-                ProtectTheCarSingleton<GameplayCore>.Instance.OnPowerupActivated -= ActivatePowerup;
-                ProtectTheCarSingleton<GameplayCore>.Instance.OnPowerupDeactivated -= DeactivatePowerup;
-                ProtectTheCarSingleton<GameplayCore>.Instance.OnGameplayContinue -= ResetCursorPosition;
+                GameplayCore.Instance.OnPowerupActivated -= ActivatePowerup;
+                GameplayCore.Instance.OnPowerupDeactivated -= DeactivatePowerup;
+                GameplayCore.Instance.OnGameplayContinue -= ResetCursorPosition;
             }
 
-            if (ProtectTheCarSingleton<RoadGenerator>.Instance != null)
+            if (RoadGenerator.Instance != null)
             {
-                ProtectTheCarSingleton<RoadGenerator>.Instance.OnStartupRoadSpawned -= SetMargin;
+                RoadGenerator.Instance.OnStartupRoadSpawned -= SetMargin;
             }
         }
 
@@ -192,7 +192,7 @@ namespace Game.Code.Gameplay.Player
 
         private void OnTapDown()
         {
-            ProtectTheCarSingleton<GameplayCore>.Instance.StartGameplay();
+            GameplayCore.Instance.StartGameplay();
             lastPosition = GetTouch();
             lastTransformPosition = transform.position;
             isDragging = true;
@@ -200,7 +200,7 @@ namespace Game.Code.Gameplay.Player
 
         private void OnTapUp()
         {
-            if (!ProtectTheCarSingleton<GameplayCore>.Instance.IsInGameplay)
+            if (!GameplayCore.Instance.IsInGameplay)
             {
                 return;
             }
@@ -227,7 +227,7 @@ namespace Game.Code.Gameplay.Player
 
         private void MovePlayer()
         {
-            if (!ProtectTheCarSingleton<GameplayCore>.Instance.IsInGameplay)
+            if (!GameplayCore.Instance.IsInGameplay)
             {
                 return;
             }
@@ -238,7 +238,7 @@ namespace Game.Code.Gameplay.Player
 
             lastPosition += (transform.position - lastTransformPosition);
             Vector3 touchDistance = newPosition - lastPosition;
-            touchDistance *= ProtectTheCarSingleton<GameplayCore>.Instance.GameConfig.TouchSensitivity;
+            touchDistance *= GameplayCore.Instance.GameConfig.TouchSensitivity;
 
             Vector3 distance = transform.position + touchDistance;
             distance.x = Mathf.Clamp(distance.x, marginX.min, marginX.max);
