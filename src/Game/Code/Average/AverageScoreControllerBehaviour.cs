@@ -11,8 +11,7 @@ namespace Game.Code.Average
 
 		private void Awake()
 		{
-			var saveData = HApi.Gameplay.GetCustomSave<AverageScoreData>();
-			this.saveData = new AverageScoreController(saveData);
+			saveData = new AverageScoreController(HApi.Gameplay.GetCustomSave<AverageScoreData>());
 		}
 
 		private void OnDestroy()
@@ -22,16 +21,16 @@ namespace Game.Code.Average
 
 		private void OnEnable()
 		{
-			var gameplayCore = ProtectTheCarSingleton<GameplayCore>.Instance;
+			var gameplayCore = GameplayCore.Instance;
 			gameplayCore.OnGameplayStop += ProcessPlayerDied;
 			gameplayCore.OnGameplayContinue += Reset;
 		}
 
 		private void OnDisable()
 		{
-			if (ProtectTheCarSingleton<GameplayCore>.Instance != null)
+			if (GameplayCore.Instance != null)
 			{
-				var gameplayCore = ProtectTheCarSingleton<GameplayCore>.Instance;
+				var gameplayCore = GameplayCore.Instance;
 				gameplayCore.OnGameplayStop -= ProcessPlayerDied;
 				gameplayCore.OnGameplayContinue -= Reset;
 			}
@@ -39,7 +38,7 @@ namespace Game.Code.Average
 
 		private void ProcessPlayerDied()
 		{
-			var score = ProtectTheCarSingleton<GameplayCore>.Instance.CurrentScore;
+			var score = GameplayCore.Instance.CurrentScore;
 			
 			saveData.ProcessGameEnded(score);
 			HApi.Gameplay.SetCustomSave(saveData.Data);
@@ -47,7 +46,7 @@ namespace Game.Code.Average
 
 		public void Reset()
 		{
-			var score = ProtectTheCarSingleton<GameplayCore>.Instance.CurrentScore;
+			var score = GameplayCore.Instance.CurrentScore;
 			
 			saveData.ProcessGameContinued(score);
 		}
