@@ -82,10 +82,10 @@ namespace H.Games.DuneRacer.Levels
         [UsedImplicitly]
         public void StartNewLevel()
         {
-            var startNewLinked = finishPosition <= minNextLevelPosition;
+            var success = finishPosition <= minNextLevelPosition;
             currencyPoolWrapper.Item.Reset();
-            pathController.StartNextLevel(startNewLinked);
-            if (startNewLinked)
+            pathController.StartNextLevel(success);
+            if (success)
             {
                 levelController.NextLevel();
             }

@@ -19,10 +19,10 @@ namespace H.Games.DuneRacer.Paths.Activators.External
 
         private void OnTriggerEnter2D(Collider2D other)
         {
-            var activable = other.GetComponent<IDeactivable>();
-            if (activable != null)
+            var deactivable = other.GetComponent<IDeactivable>();
+            if (deactivable != null)
             {
-                activable.Deactivate();
+                deactivable.Deactivate();
             }
         }
     }
