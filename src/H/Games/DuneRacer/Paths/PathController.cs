@@ -168,8 +168,7 @@ namespace H.Games.DuneRacer.Paths
 
             if (index >= 0)
             {
-                var lastPart = parts[index];
-                return lastPart.GetLowestSegment(range);
+                return parts[index].GetLowestSegment(range);
             }
 
             return null;

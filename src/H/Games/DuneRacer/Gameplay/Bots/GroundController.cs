@@ -128,8 +128,7 @@ namespace H.Games.DuneRacer.Gameplay.Bots
         private Vector2 GetPathDirection(Vector2 checkDirection)
         {
             var normal = GetPathNormal(checkDirection);
-            var direction = normal.GetRotated(-PathDirectionRotation);
-            return direction;
+            return normal.GetRotated(-PathDirectionRotation);
         }
 
         private Vector2 GetPathNormal(Vector2 vector)

@@ -23,17 +23,16 @@ namespace H.Games.DuneRacer.Paths.Parts.Initializers
         protected override Part CreateInternal(Vector3 start, JumpingRampData data)
         {
             Segment[] segments = new Segment[2];
-            int count = 0;
 
             cornerDataConverter.Convert(start, data.LeftRamp);
             Segment firstSegment = segmentInitializer.Init(cornerDataConverter.Convert(start, data.LeftRamp));
-            segments[count++] = firstSegment;
+            segments[0] = firstSegment;
             firstSegment.InitEndDecorator();
 
             start = firstSegment.End + Vector3.right * data.Distance;
             
             Segment secondSegment = segmentInitializer.Init(cornerDataConverter.Convert(start, data.RightRamp));
-            segments[count] = secondSegment;
+            segments[1] = secondSegment;
             secondSegment.InitStartDecorator();
 
             return new Part(segments);

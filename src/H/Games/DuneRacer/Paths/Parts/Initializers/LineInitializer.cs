@@ -24,8 +24,7 @@ namespace H.Games.DuneRacer.Paths.Parts.Initializers
         {
             Segment segment = segmentInitializer.Init(lineDataConverter.Convert(start, data));
             OnInitialized?.Invoke(segment);
-            Part part = new Part(new[] {segment});
-            return part;
+            return new Part(new[] {segment});
         }
     }
 }
