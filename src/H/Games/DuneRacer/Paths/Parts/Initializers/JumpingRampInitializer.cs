@@ -24,7 +24,6 @@ namespace H.Games.DuneRacer.Paths.Parts.Initializers
         {
             Segment[] segments = new Segment[2];
 
-            cornerDataConverter.Convert(start, data.LeftRamp);
             Segment firstSegment = segmentInitializer.Init(cornerDataConverter.Convert(start, data.LeftRamp));
             segments[0] = firstSegment;
             firstSegment.InitEndDecorator();
