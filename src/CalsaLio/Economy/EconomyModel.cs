@@ -24,9 +24,7 @@ namespace CalsaLio.Economy
 
         public string GetSoftCurrencyKey()
         {
-            string softCurrencyKey = SOFT_CURRENCY_KEY + "_" + GameGroups.GameCtrl.instance.GetCurrentGameName();
-            
-            return softCurrencyKey;
+            return SOFT_CURRENCY_KEY + "_" + GameGroups.GameCtrl.instance.GetCurrentGameName();
         }
 
         private Train.EconomyConfig economyConfig_train;
@@ -146,9 +144,7 @@ namespace CalsaLio.Economy
         
         public string GetCustomizationItemsSaveKey()
         {
-            string saveKey = CUSTOMIZATION_ITEMS_SAVE_KEY + "_" + GameGroups.GameCtrl.instance.GetCurrentGameName();
-            
-            return saveKey;
+            return CUSTOMIZATION_ITEMS_SAVE_KEY + "_" + GameGroups.GameCtrl.instance.GetCurrentGameName();
         }
         
         private void InitializeSave()

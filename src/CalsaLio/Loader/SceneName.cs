@@ -16,8 +16,7 @@ namespace CalsaLio.Loader
         {
             get
             {
-                string name = "Gameplay_" + GameGroups.GameCtrl.instance.GetCurrentGameName();
-                return name;
+                return "Gameplay_" + GameGroups.GameCtrl.instance.GetCurrentGameName();
             }
         }
 

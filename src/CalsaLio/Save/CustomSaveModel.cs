@@ -39,8 +39,7 @@ namespace CalsaLio.Save
 
         public string GetPathPatternKey()
         {
-            string name = PATH_PATTERN + "_" + GameGroups.GameCtrl.instance.GetCurrentGameName();
-            return name;
+            return PATH_PATTERN + "_" + GameGroups.GameCtrl.instance.GetCurrentGameName();
         }
 
         #endregion

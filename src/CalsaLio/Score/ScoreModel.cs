@@ -56,8 +56,7 @@ namespace CalsaLio.Score
 
         public string GetBestScoreKey()
         {
-            string name = BEST_SCORE_KEY + "_" + GameGroups.GameCtrl.instance.GetCurrentGameName();
-            return name;
+            return BEST_SCORE_KEY + "_" + GameGroups.GameCtrl.instance.GetCurrentGameName();
         }
         
         public bool TryUpdateBestScore()

@@ -75,8 +75,7 @@ namespace CalsaLio.Windows.Factory
                 Debug.LogErrorFormat("[Windows] Window prefab of type: '{0}' not found.", type);
             }
 
-            var factoryData = new WindowFactoryData<T>(window, windowModel);
-            return factoryData;
+            return new WindowFactoryData<T>(window, windowModel);
         }
     }
 
