@@ -35,22 +35,16 @@ namespace CalsaLio.Economy.Customization
             switch ((GameGroups.GameGroupGameType)GameGroups.GameCtrl.instance.SelectGameNumber)
             {
                 case GameGroups.GameGroupGameType.Train:
-                    CalsaLio.Economy.Train.EconomyConfig config = configService.GetConfig<CalsaLio.Economy.Train.EconomyConfig>();
-                    config.OnChanged += OnConfigUpdate;
+                    configService.GetConfig<CalsaLio.Economy.Train.EconomyConfig>().OnChanged += OnConfigUpdate;
                     break;
                 case GameGroups.GameGroupGameType.Highway:
-                    CalsaLio.Economy.Highway.EconomyConfig config2 = configService.GetConfig<CalsaLio.Economy.Highway.EconomyConfig>();
-                    config2.OnChanged += OnConfigUpdate;
+                    configService.GetConfig<CalsaLio.Economy.Highway.EconomyConfig>().OnChanged += OnConfigUpdate;
                     break;
                 case GameGroups.GameGroupGameType.HillRacer:
-                    CalsaLio.Economy.HillRacer.EconomyConfig config3 =
-                        configService.GetConfig<CalsaLio.Economy.HillRacer.EconomyConfig>();
-                    config3.OnChanged += OnConfigUpdate;
+                    configService.GetConfig<CalsaLio.Economy.HillRacer.EconomyConfig>().OnChanged += OnConfigUpdate;
                     break;
                 case GameGroups.GameGroupGameType.AirTraffic:
-                    CalsaLio.Economy.AirTraffic.EconomyConfig config4 =
-                        configService.GetConfig<CalsaLio.Economy.AirTraffic.EconomyConfig>();
-                    config4.OnChanged += OnConfigUpdate;
+                    configService.GetConfig<CalsaLio.Economy.AirTraffic.EconomyConfig>().OnChanged += OnConfigUpdate;
                     break;
             }
         }
@@ -123,22 +117,16 @@ namespace CalsaLio.Economy.Customization
             switch ((GameGroups.GameGroupGameType)GameGroups.GameCtrl.instance.SelectGameNumber)
             {
                 case GameGroups.GameGroupGameType.Train:
-                    CalsaLio.Economy.Train.EconomyConfig config = configService.GetConfig<CalsaLio.Economy.Train.EconomyConfig>();
-                    config.OnChanged -= OnConfigUpdate;
+                    configService.GetConfig<CalsaLio.Economy.Train.EconomyConfig>().OnChanged -= OnConfigUpdate;
                     break;
                 case GameGroups.GameGroupGameType.Highway:
-                    CalsaLio.Economy.Highway.EconomyConfig config2 = configService.GetConfig<CalsaLio.Economy.Highway.EconomyConfig>();
-                    config2.OnChanged -= OnConfigUpdate;
+                    configService.GetConfig<CalsaLio.Economy.Highway.EconomyConfig>().OnChanged -= OnConfigUpdate;
                     break;
                 case GameGroups.GameGroupGameType.HillRacer:
-                    CalsaLio.Economy.HillRacer.EconomyConfig config3 =
-                        configService.GetConfig<CalsaLio.Economy.HillRacer.EconomyConfig>();
-                    config3.OnChanged -= OnConfigUpdate;
+                    configService.GetConfig<CalsaLio.Economy.HillRacer.EconomyConfig>().OnChanged -= OnConfigUpdate;
                     break;
                 case GameGroups.GameGroupGameType.AirTraffic:
-                    CalsaLio.Economy.AirTraffic.EconomyConfig config4 =
-                        configService.GetConfig<CalsaLio.Economy.AirTraffic.EconomyConfig>();
-                    config4.OnChanged -= OnConfigUpdate;
+                    configService.GetConfig<CalsaLio.Economy.AirTraffic.EconomyConfig>().OnChanged -= OnConfigUpdate;
                     break;
             }
         }

@@ -28,20 +28,16 @@ namespace CalsaLio.Economy.Customization
             switch ((GameGroups.GameGroupGameType)GameGroups.GameCtrl.instance.SelectGameNumber)
             {
                 case GameGroups.GameGroupGameType.Train:
-                    CalsaLio.Economy.Train.EconomyConfig config = configService.GetConfig<CalsaLio.Economy.Train.EconomyConfig>();
-                    customization = config.itemCategories;
+                    customization = configService.GetConfig<CalsaLio.Economy.Train.EconomyConfig>().itemCategories;
                     break;
                 case GameGroups.GameGroupGameType.Highway:
-                    var config2 = configService.GetConfig<CalsaLio.Economy.Highway.EconomyConfig>();
-                    customization = config2.itemCategories;
+                    customization = configService.GetConfig<CalsaLio.Economy.Highway.EconomyConfig>().itemCategories;
                     break;
                 case GameGroups.GameGroupGameType.HillRacer:
-                    CalsaLio.Economy.HillRacer.EconomyConfig config3 = configService.GetConfig<CalsaLio.Economy.HillRacer.EconomyConfig>();
-                    customization = config3.itemCategories;
+                    customization = configService.GetConfig<CalsaLio.Economy.HillRacer.EconomyConfig>().itemCategories;
                     break;
                 case GameGroups.GameGroupGameType.AirTraffic:
-                    CalsaLio.Economy.AirTraffic.EconomyConfig config4 = configService.GetConfig<CalsaLio.Economy.AirTraffic.EconomyConfig>();
-                    customization = config4.itemCategories;
+                    customization = configService.GetConfig<CalsaLio.Economy.AirTraffic.EconomyConfig>().itemCategories;
                     break;
                 default:
                     break;

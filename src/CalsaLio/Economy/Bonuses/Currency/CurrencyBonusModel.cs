@@ -108,8 +108,7 @@ namespace CalsaLio.Economy.Bonuses.Currency
                 switch(GameCtrl.instance.SelectGameNumber)
                 {
                     case (int)GameGroupGameType.Train:
-                        bool isDoubleModeEnabled = config_train.IsDoubleModeEnabled;
-                        if (isDoubleModeEnabled && gameplayStatistics.AddedGameplayCurrency > Amount)
+                        if (config_train.IsDoubleModeEnabled && gameplayStatistics.AddedGameplayCurrency > Amount)
                         {
                             OnCollect.Dispatch(gameplayStatistics.AddedGameplayCurrency);
                         }
@@ -120,8 +119,7 @@ namespace CalsaLio.Economy.Bonuses.Currency
                         LastBonusGamesPlayed = lifetimeStatistics.GamesPlayed;
                         break;
                     case (int)GameGroupGameType.Highway:
-                        bool isDoubleModeEnabled_hightway = config_highway.IsDoubleModeEnabled;
-                        if (isDoubleModeEnabled_hightway && gameplayStatistics.AddedGameplayCurrency > Amount)
+                        if (config_highway.IsDoubleModeEnabled && gameplayStatistics.AddedGameplayCurrency > Amount)
                         {
                             OnCollect.Dispatch(gameplayStatistics.AddedGameplayCurrency);
                         }
@@ -132,8 +130,7 @@ namespace CalsaLio.Economy.Bonuses.Currency
                         LastBonusGamesPlayed = lifetimeStatistics.GamesPlayed;
                         break;
                     case (int)GameGroupGameType.HillRacer:
-                        bool isDoubleModeEnabled_highllracer = config_hillracer.IsDoubleModeEnabled;
-                        if (isDoubleModeEnabled_highllracer && gameplayStatistics.AddedGameplayCurrency > Amount)
+                        if (config_hillracer.IsDoubleModeEnabled && gameplayStatistics.AddedGameplayCurrency > Amount)
                         {
                             OnCollect.Dispatch(gameplayStatistics.AddedGameplayCurrency);
                         }
@@ -144,8 +141,7 @@ namespace CalsaLio.Economy.Bonuses.Currency
                         LastBonusGamesPlayed = lifetimeStatistics.GamesPlayed;
                         break;
                     case (int)GameGroupGameType.AirTraffic:
-                        bool isDoubleModeEnabled_airtraffic = config_airtraffic.IsDoubleModeEnabled;
-                        if (isDoubleModeEnabled_airtraffic && gameplayStatistics.AddedGameplayCurrency > Amount)
+                        if (config_airtraffic.IsDoubleModeEnabled && gameplayStatistics.AddedGameplayCurrency > Amount)
                         {
                             OnCollect.Dispatch(gameplayStatistics.AddedGameplayCurrency);
                         }
