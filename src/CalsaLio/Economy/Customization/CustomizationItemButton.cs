@@ -104,7 +104,7 @@ namespace CalsaLio.Economy.Customization
 
         public void SetRetentionBonusStatus(bool isBonus)
         {
-            if (GameGroups.GameCtrl.instance.SelectGameNumber == 0)
+            if (GameGroups.GameCtrl.instance.SelectGameNumber == (int)GameGroups.GameGroupGameType.Train)
             {
                 int itemID = int.Parse(ID.itemID);
                 txtTaskObj.SetActive(itemID > 0 && itemID < 6 && !IsUnlocked);

@@ -95,7 +95,7 @@ namespace CalsaLio.Economy.Customization
         protected override void OnClick()
         {
             
-            if (GameGroups.GameCtrl.instance.SelectGameNumber == 0 && int.Parse(View.ID.itemID) > 0 &&
+            if (GameGroups.GameCtrl.instance.SelectGameNumber == (int)GameGroups.GameGroupGameType.Train && int.Parse(View.ID.itemID) > 0 &&
                 int.Parse(View.ID.itemID) < 6 && !economy.IsCustomizationItemUnlocked(View.ID))
             {
                 return;
