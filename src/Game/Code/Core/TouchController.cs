@@ -40,7 +40,7 @@ namespace Game.Code.Core
 
         public void OnPointerDown(PointerEventData eventData)
         {
-            if (isBlocked == true)
+            if (isBlocked)
             {
                 return;
             }
@@ -53,7 +53,7 @@ namespace Game.Code.Core
 
         public void OnPointerUp(PointerEventData eventData)
         {
-            if (isBlocked == true)
+            if (isBlocked)
             {
                 return;
             }
@@ -66,7 +66,7 @@ namespace Game.Code.Core
 
         public void OnPointerClick(PointerEventData eventData)
         {
-            if (isBlocked == true)
+            if (isBlocked)
             {
                 return;
             }
@@ -79,7 +79,7 @@ namespace Game.Code.Core
 
         public void OnDrag(PointerEventData eventData)
         {
-            if (isBlocked == true)
+            if (isBlocked)
             {
                 return;
             }
@@ -91,7 +91,7 @@ namespace Game.Code.Core
         }
         public void OnDrop(PointerEventData eventData)
         {
-            if (isBlocked == true)
+            if (isBlocked)
             {
                 return;
             }

@@ -91,7 +91,7 @@ namespace Game.Code.Gameplay.Cars
 
         private void DespawnInvisible()
         {
-            if (mRenderer.isVisible == true)
+            if (mRenderer.isVisible)
             {
                 return;
             }
