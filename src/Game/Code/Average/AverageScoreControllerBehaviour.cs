@@ -38,17 +38,13 @@ namespace Game.Code.Average
 
 		private void ProcessPlayerDied()
 		{
-			var score = GameplayCore.Instance.CurrentScore;
-			
-			saveData.ProcessGameEnded(score);
+			saveData.ProcessGameEnded(GameplayCore.Instance.CurrentScore);
 			HApi.Gameplay.SetCustomSave(saveData.Data);
 		}
 
 		public void Reset()
 		{
-			var score = GameplayCore.Instance.CurrentScore;
-			
-			saveData.ProcessGameContinued(score);
+			saveData.ProcessGameContinued(GameplayCore.Instance.CurrentScore);
 		}
 	}
 }

@@ -201,8 +201,7 @@ namespace Game.Code.Gameplay.Cars
                 float dist = 0f;
                 while (dist < line.GetLength())
                 {
-                    var cubePosition = line.GetPoint3D(dist);
-                    transform.position = cubePosition;
+                    transform.position = line.GetPoint3D(dist);
                     dist += Time.deltaTime * velocity;
                     var nextPosition = line.GetPoint3D(dist);
                     transform.LookAt(nextPosition);
