@@ -9,7 +9,7 @@ namespace Game.Code.Core
             var cam = GetComponent<Camera>();
 
             // Check for minimum aspect ratio
-            if (Camera.main.aspect < (9f / 16f)) // If our minimum ratio is lower than 9:16
+            if (Camera.main.aspect < CameraManager.DEFAULT_RATIO) // If our minimum ratio is lower than 9:16
             {
                 cam.orthographicSize = 3.6f / Camera.main.aspect;
             }
