@@ -76,7 +76,7 @@ namespace Game.Code.Gameplay.Player
 
         private void SetMargin()
         {
-            Vector3 worldPositionMiddleMargin = GetRoadWorldPosition(
+            Vector3 worldPositionStartMargin = GetRoadWorldPosition(
                 new Vector3(0, 0, 0));
 
             Vector3 worldPositionEndMargin = GetRoadWorldPosition(
@@ -85,8 +85,8 @@ namespace Game.Code.Gameplay.Player
             Vector3 worldPositionCenterScreen = GetRoadWorldPosition(
                 new Vector3(Screen.width / 2f, Screen.height / 2f, 0));
 
-            marginX = new MinMaxVector(worldPositionMiddleMargin.x, worldPositionEndMargin.x);
-            marginZ = new MinMaxVector(Mathf.Abs(worldPositionCenterScreen.z - worldPositionMiddleMargin.z), 
+            marginX = new MinMaxVector(worldPositionStartMargin.x, worldPositionEndMargin.x);
+            marginZ = new MinMaxVector(Mathf.Abs(worldPositionCenterScreen.z - worldPositionStartMargin.z), 
                 worldPositionEndMargin.z - worldPositionCenterScreen.z);
         }
 
@@ -240,13 +240,13 @@ namespace Game.Code.Gameplay.Player
             Vector3 touchDistance = newPosition - lastPosition;
             touchDistance *= GameplayCore.Instance.GameConfig.TouchSensitivity;
 
-            Vector3 distance = transform.position + touchDistance;
-            distance.x = Mathf.Clamp(distance.x, marginX.min, marginX.max);
-            distance.y = transform.position.y;
-            distance.z = Mathf.Clamp(distance.z, defaultPosition.z - marginZ.min, defaultPosition.z + marginZ.max);
+            Vector3 targetPosition = transform.position + touchDistance;
+            targetPosition.x = Mathf.Clamp(targetPosition.x, marginX.min, marginX.max);
+            targetPosition.y = transform.position.y;
+            targetPosition.z = Mathf.Clamp(targetPosition.z, defaultPosition.z - marginZ.min, defaultPosition.z + marginZ.max);
             
-            transform.position = distance;
-            lastTransformPosition = distance;
+            transform.position = targetPosition;
+            lastTransformPosition = targetPosition;
             lastPosition = newPosition;
         }
     }
