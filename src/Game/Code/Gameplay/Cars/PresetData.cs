@@ -53,7 +53,7 @@ namespace Game.Code.Gameplay.Cars
         {
             CarData carData = new CarData();
             
-            carData.Type = SetCarType(child.name);
+            carData.Type = GetCarType(child.name);
             carData.CarTransform = child;
             if (carData.Type == EnemyType.Medium)
             {
@@ -79,7 +79,7 @@ namespace Game.Code.Gameplay.Cars
             return path;
         }
 
-        private static EnemyType SetCarType(string name)
+        private static EnemyType GetCarType(string name)
         {
             name = name.ToLower();
             if (name.Contains("small"))
