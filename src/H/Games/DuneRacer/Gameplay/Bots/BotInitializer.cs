@@ -61,10 +61,10 @@ namespace H.Games.DuneRacer.Gameplay.Bots
             }
 
             int index = Random.Range(0, availableSkins.Count);
-            int value = availableSkins[index];
+            int skinIndex = availableSkins[index];
             availableSkins.RemoveAt(index);
 
-            return value;
+            return skinIndex;
         }
     }
 }

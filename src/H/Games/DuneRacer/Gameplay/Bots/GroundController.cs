@@ -131,9 +131,9 @@ namespace H.Games.DuneRacer.Gameplay.Bots
             return normal.GetRotated(-PathDirectionRotation);
         }
 
-        private Vector2 GetPathNormal(Vector2 vector)
+        private Vector2 GetPathNormal(Vector2 checkDirection)
         {
-            var rayHit = Physics2D.Raycast(transform.position, vector, groundDistance, LayerMask);
+            var rayHit = Physics2D.Raycast(transform.position, checkDirection, groundDistance, LayerMask);
 
             if (rayHit.collider != null)
             {

@@ -6,30 +6,30 @@ namespace H.Games.DuneRacer.Paths.Points
     {
         public Vector3 GetPoint(Vector3 edgePoint, Vector3 midPoint, Vector3 firstMidPoint)
         {
-            var vector = (edgePoint + midPoint) * 0.5f;
-            var edgeMidVector = vector - edgePoint;
+            var pointPosition = (edgePoint + midPoint) * 0.5f;
+            var edgeMidVector = pointPosition - edgePoint;
 
             if ((firstMidPoint - midPoint).magnitude < 0.1f)
             {
                 if (Mathf.Abs(edgeMidVector.y) < Mathf.Abs(edgeMidVector.x))
                 {
-                    vector.y = 2.0f * edgePoint.y - vector.y;
+                    pointPosition.y = 2.0f * edgePoint.y - pointPosition.y;
                 }
                 else
                 {
-                    vector.x = 2.0f * edgePoint.x - vector.x;
+                    pointPosition.x = 2.0f * edgePoint.x - pointPosition.x;
                 }
             }
             else if (Mathf.Abs(edgeMidVector.y) < Mathf.Abs(edgeMidVector.x))
             {
-                vector.y = edgePoint.y;
+                pointPosition.y = edgePoint.y;
             }
             else
             {
-                vector.x = edgePoint.x;
+                pointPosition.x = edgePoint.x;
             }
 
-            return vector;
+            return pointPosition;
         }
     }
 }

@@ -110,8 +110,8 @@ namespace H.Games.DuneRacer.Paths.Segments
 		{
 			var next = lineRenderer.GetPosition(0);
 			var current = lineRenderer.GetPosition(1);
-			var result = next - current;
-			return Mathf.Atan2(result.y, result.x);
+			var direction = next - current;
+			return Mathf.Atan2(direction.y, direction.x);
 		}
 
 		public void InitEndDecorator()
@@ -129,8 +129,8 @@ namespace H.Games.DuneRacer.Paths.Segments
 		{
 			var next = lineRenderer.GetPosition(lineRenderer.positionCount - 1);
 			var current = lineRenderer.GetPosition(lineRenderer.positionCount - 2);
-			var result = next - current;
-			return Mathf.Atan2(result.y, result.x);
+			var direction = next - current;
+			return Mathf.Atan2(direction.y, direction.x);
 		}
 
 		public Vector2[] GetColliderPoints()
