@@ -105,7 +105,7 @@ namespace H.Games.DuneRacer.Gameplay.Level
         {
             foreach (var segment in part.Segments)
             {
-                if (segment.Grounded == true)
+                if (segment.Grounded)
                 {
                     Append(segment);
                 }
