@@ -9,8 +9,7 @@ namespace H.Games.DuneRacer.Output.Particles
 
         private void Awake()
         {
-            ParticleSystem particle = template.GetComponent<ParticleSystem>();
-            mainModule = particle.main;
+            mainModule = template.GetComponent<ParticleSystem>().main;
         }
 
         private void Start()

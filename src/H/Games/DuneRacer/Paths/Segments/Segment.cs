@@ -171,8 +171,7 @@ namespace H.Games.DuneRacer.Paths.Segments
 		{
 			if (decorator != null)
 			{
-				var spriteRenderer = decorator.GetComponent<SpriteRenderer>();
-				spriteRenderer.sprite = sprite;
+				decorator.GetComponent<SpriteRenderer>().sprite = sprite;
 			}
 		}
 	}

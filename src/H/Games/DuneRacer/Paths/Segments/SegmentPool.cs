@@ -42,8 +42,7 @@ namespace H.Games.DuneRacer.Paths.Segments
 
 		private void CleanUpCollider(Segment item)
 		{
-			Collider2D collider2D = item.GetComponent<Collider2D>();
-			collider2D.enabled = true;
+			item.GetComponent<Collider2D>().enabled = true;
 		}
 	}
 }
