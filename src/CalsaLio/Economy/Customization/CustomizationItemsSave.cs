@@ -41,7 +41,7 @@ namespace CalsaLio.Economy.Customization
 
         public CustomizationID GetActiveItem(string categoryID)
         {
-            return activeItems.Count == 0 ? (null) : activeItems.FirstOrDefault(q => q.categoryID == categoryID);
+            return activeItems.Count == 0 ? null : activeItems.FirstOrDefault(q => q.categoryID == categoryID);
         }
     }
 }
