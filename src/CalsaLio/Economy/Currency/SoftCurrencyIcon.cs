@@ -14,8 +14,7 @@ namespace CalsaLio.Economy.Currency
 
         public void SetIcon(Sprite sprite)
         {
-            Image itemIcon = GetComponent<Image>();
-            itemIcon.sprite = sprite;
+            GetComponent<Image>().sprite = sprite;
         }
 
         public void Hide()
