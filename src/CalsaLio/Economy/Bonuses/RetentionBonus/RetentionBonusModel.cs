@@ -91,9 +91,9 @@ namespace CalsaLio.Economy.Bonuses.RetentionBonus
         }
 
         private RetentionBonusConfig               retentionBonusConfig_train;
-        private global::CalsaLio.Economy.Bonuses.RetentionBonus.Highway.RetentionBonusConfig               retentionBonusConfig_highway;
-        private global::CalsaLio.Economy.Bonuses.RetentionBonus.HillRacer.RetentionBonusConfig               retentionBonusConfig_hillracer;
-        private global::CalsaLio.Economy.Bonuses.RetentionBonus.AirTraffic.RetentionBonusConfig               retentionBonusConfig_airtraffic;
+        private CalsaLio.Economy.Bonuses.RetentionBonus.Highway.RetentionBonusConfig               retentionBonusConfig_highway;
+        private CalsaLio.Economy.Bonuses.RetentionBonus.HillRacer.RetentionBonusConfig               retentionBonusConfig_hillracer;
+        private CalsaLio.Economy.Bonuses.RetentionBonus.AirTraffic.RetentionBonusConfig               retentionBonusConfig_airtraffic;
         
         /// <summary>
         /// Model initializing
@@ -121,7 +121,7 @@ namespace CalsaLio.Economy.Bonuses.RetentionBonus
                     }
                     break;
                 case GameGroups.GameGroupGameType.Highway:
-                    this.retentionBonusConfig_highway = this.config.GetConfig<global::CalsaLio.Economy.Bonuses.RetentionBonus.Highway.RetentionBonusConfig>();
+                    this.retentionBonusConfig_highway = this.config.GetConfig<CalsaLio.Economy.Bonuses.RetentionBonus.Highway.RetentionBonusConfig>();
                     if (retentionBonusConfig_highway != null)
                     {
                         retentionBonusConfig_highway.OnChanged += OnChangeConfig;
@@ -138,7 +138,7 @@ namespace CalsaLio.Economy.Bonuses.RetentionBonus
                     }
                     break;
                 case GameGroups.GameGroupGameType.HillRacer:
-                    this.retentionBonusConfig_hillracer = this.config.GetConfig<global::CalsaLio.Economy.Bonuses.RetentionBonus.HillRacer.RetentionBonusConfig>();
+                    this.retentionBonusConfig_hillracer = this.config.GetConfig<CalsaLio.Economy.Bonuses.RetentionBonus.HillRacer.RetentionBonusConfig>();
                     if (retentionBonusConfig_hillracer != null)
                     {
                         retentionBonusConfig_hillracer.OnChanged += OnChangeConfig;
@@ -155,7 +155,7 @@ namespace CalsaLio.Economy.Bonuses.RetentionBonus
                     }
                     break;
                 case GameGroups.GameGroupGameType.AirTraffic:
-                    this.retentionBonusConfig_airtraffic = this.config.GetConfig<global::CalsaLio.Economy.Bonuses.RetentionBonus.AirTraffic.RetentionBonusConfig>();
+                    this.retentionBonusConfig_airtraffic = this.config.GetConfig<CalsaLio.Economy.Bonuses.RetentionBonus.AirTraffic.RetentionBonusConfig>();
                     if (retentionBonusConfig_airtraffic != null)
                     {
                         retentionBonusConfig_airtraffic.OnChanged += OnChangeConfig;
